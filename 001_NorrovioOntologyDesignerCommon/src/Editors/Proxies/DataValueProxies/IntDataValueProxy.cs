@@ -1,0 +1,24 @@
+using Norrovio.OntologyDesigner.Specialized.Ontology;
+using Norrovio.Utils.Helpers;
+
+namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies
+{
+    /// <summary>
+    /// Int default value wrapper. Writes go straight to the model and raise change notification.
+    /// </summary>
+    public class IntDataValueProxy : BaseDataValueProxy
+    {
+        public IntDataValueProxy(IntDataValue dataValue, bool enabled)
+            : base(enabled)
+        {
+            ObjectHelper.CheckNotNull(dataValue, "dataValue");
+            this.dataValue = dataValue;  
+        }
+        private IntDataValue dataValue;
+        public override string Name { get { return (dataValue as BaseDataValue).Name.Value; } set { (dataValue as BaseDataValue).Name.Value = value; OnPropertyChanged("Name"); } }
+
+        public int DefaultValue { get { return dataValue.DefaultValue.Value; } set { dataValue.DefaultValue.Value = value; OnPropertyChanged("DefaultValue"); } }
+        public bool Indexed { get { return (dataValue as BaseDataValue).Indexed.Value; } set { (dataValue as BaseDataValue).Indexed.Value = value; OnPropertyChanged("Indexed"); } }
+        public override string Key { get { return (dataValue as BaseDataValue).Key.Value; } }
+    }
+}

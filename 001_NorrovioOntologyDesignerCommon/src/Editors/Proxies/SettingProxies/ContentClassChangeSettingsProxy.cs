@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using Norrovio.OntologyDesigner.Common.Data;
+using Norrovio.OntologyDesigner.Specialized.Ontology;
+using Norrovio.OntologyDesigner.Specialized.Settings;
+
+namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
+{
+    /// <summary>
+    /// Edits a class change's regular Settings. Both overloads stay on Settings, so runtime
+    /// settings are never mixed in.
+    /// </summary>
+    class ContentClassChangeSettingsProxy : BaseContentClassChangeSettingsProxy
+    {
+        public ContentClassChangeSettingsProxy(IEnumerable<ContentClassInfo> availableClasses, IEnumerable<RelationInfo> relations,
+            IEnumerable<PropertyInfo> properties, IEnumerable<ContentClassChange> changes, IEnumerable<EnumerationInfo> enumerations,
+            ContentClassChange editedChange, SettingsRepository settingsRepository)
+            : base(availableClasses, relations, properties, changes, enumerations, editedChange, settingsRepository)
+        {
+
+        }
+
+        protected override global::Norrovio.OntologyDesigner.Specialized.Ontology.Settings GetSettings(ContentClass @class)
+        {
+            if (@class == null)
+            {
+                throw new ArgumentNullException("class");
+            }
+            return @class.Settings;
+        }
+
+        protected override global::Norrovio.OntologyDesigner.Specialized.Ontology.Settings GetSettings(ContentClassChange change)
+        {
+            if (change == null)
+            {
+                throw new ArgumentNullException("change");
+            }
+            return change.Settings;
+        }
+    }
+}

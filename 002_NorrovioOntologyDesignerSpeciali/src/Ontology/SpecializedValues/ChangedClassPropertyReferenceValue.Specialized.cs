@@ -1,0 +1,63 @@
+using System;
+using Norrovio.OntologyDesigner.Base.Ontology;
+using Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers;
+using Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues;
+using Norrovio.Utils;
+namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
+{
+	/// <summary>
+	/// Reference to a Property, resolved by Guid through ChangedClassPropertyReferenceResolver.
+	/// </summary>
+	public class ChangedClassPropertyReferenceValue : BaseGuidReferenceValue<Property>
+	{
+		protected override void DoLoad(string text, BaseLoadingContext context)
+		{
+			// Resolution is deferred to the loading context, since the target may not be loaded
+			// yet.
+			context.AddResolver(new ChangedClassPropertyReferenceResolver(this, text));
+		}
+
+		protected override void InternalMerge(BaseValue value, MergeContext context)
+		{
+			// Runs first so storedGuid holds the source identifier before a resolver is queued.
+			base.InternalMerge(value, context);
+			if (!(value is ChangedClassPropertyReferenceValue))
+			{
+				throw new ArgumentException("value");
+			}
+			if ((value as ChangedClassPropertyReferenceValue).Value == null)
+			{
+				// ExplicitMerge keeps storedGuid as already cleared by the base merge.
+				base.InternalSetValue(null, SetValueOrigins.ExplicitMerge);
+			}
+			else
+			{
+				context.AddResolver(new ChangedClassPropertyReferenceResolver(this, (value as ChangedClassPropertyReferenceValue).Value.Guid.Value.ToString()));
+			}
+		}
+
+		/// <summary>
+		/// Queues resolution from the Guid so undo can find the object again.
+		/// </summary>
+		protected override void InternalPrepareUndoData(UndoContext context)
+		{
+			if (Value != null)
+			{
+				context.AddResolver(new ChangedClassPropertyReferenceResolver(this, Value.Guid.Value.ToString()));
+			}
+		}
+
+		public ChangedClassPropertyReferenceValue(String xmlNodeName, String uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace) : base(xmlNodeName, uid, newOwner, newStoragePlace)
+		{
+		}
+
+		public override string ToString()
+		{
+			if (Value == null)
+			{
+				return String.Empty;
+			}
+			return Value.FriendlyName;
+		}
+	}
+}

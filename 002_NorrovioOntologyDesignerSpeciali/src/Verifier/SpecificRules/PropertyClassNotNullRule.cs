@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using Norrovio.OntologyDesigner.Base.Verifier;
+using Norrovio.OntologyDesigner.Specialized.Ontology;
+
+namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
+{
+	public class PropertyClassNotNullRule : BaseRule<Property>
+	{
+		public override List<Issue> Verify(Property instance, VerificationContext context)
+		{
+			List<Issue> issues = new List<Issue>();
+			// This is reported again by DataValuesValidRule, so the same property can get two
+			// identical errors.
+			if (instance.PropertyClassGuid.Value == null)
+			{
+				issues.Add(new Issue(instance as Ontology.Property, "Property does not have its property class set!", IssueLevels.Error));
+			}
+			return issues;
+		}
+	}
+}
