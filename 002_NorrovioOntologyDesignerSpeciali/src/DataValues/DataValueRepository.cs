@@ -8,6 +8,7 @@ using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Utils;
 using Norrovio.Utils.Helpers;
+using ObjectHelper = Norrovio.Utils.Helpers.ObjectHelper;
 
 namespace Norrovio.OntologyDesigner.Specialized.DataValues
 {

@@ -1,4 +1,3 @@
-using Norrovio.OntologyDesigner.Base.Ontology.ValueTypes;
 using Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.Utils.Helpers;

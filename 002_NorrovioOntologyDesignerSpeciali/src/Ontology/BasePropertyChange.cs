@@ -1,6 +1,5 @@
 using System;
 
-using Norrovio.OntologyDesigner.Base.Ontology.ValueTypes;
 using Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues;
 using Norrovio.OntologyDesigner.Base.Ontology;
 

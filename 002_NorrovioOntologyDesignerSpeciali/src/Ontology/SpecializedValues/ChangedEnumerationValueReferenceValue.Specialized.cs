@@ -49,7 +49,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 			}
 		}
 
-		public ChangedEnumerationValueReferenceValue(String xmlNodeName, String uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace) : base(xmlNodeName, uid, newOwner, newStoragePlace)
+		public ChangedEnumerationValueReferenceValue(String xmlNodeName, String uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace = XmlStoragePlace.Element) : base(xmlNodeName, uid, newOwner, newStoragePlace)
 		{
 		}
 

@@ -4,7 +4,6 @@ using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers;
 using Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues;
 using Norrovio.Utils;
-using Norrovio.Utils.Input;
 
 namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 {
@@ -52,7 +51,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 			}
 		}
 
-		public ChangedPropertyDataValueReferenceValue(String newXmlName, String uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace) : base(newXmlName, uid, newOwner, newStoragePlace)
+		public ChangedPropertyDataValueReferenceValue(String newXmlName, String uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace = XmlStoragePlace.Element) : base(newXmlName, uid, newOwner, newStoragePlace)
 		{
 		}
 

@@ -47,7 +47,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 			}
 		}
 
-		public ContentClassReferenceValue(String xmlNodeName, String uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace) : base(xmlNodeName, uid, newOwner, newStoragePlace)
+		public ContentClassReferenceValue(String xmlNodeName, String uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace = XmlStoragePlace.Element) : base(xmlNodeName, uid, newOwner, newStoragePlace)
 		{
 		}
 

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Windows;
 using System.Globalization;
 using Norrovio.OntologyDesigner.Base.Ontology;
-using Norrovio.Utils.Input;
 namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 {
 	/// <summary>

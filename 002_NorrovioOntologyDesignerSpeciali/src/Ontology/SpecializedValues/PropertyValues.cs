@@ -3,7 +3,6 @@ using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers;
 using Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers.Interfaces;
 using Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues;
-using Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues.Interfaces;
 using Norrovio.OntologyDesigner.Specialized.Utils;
 using System.Web.UI.WebControls;
 using System.Linq;
@@ -56,7 +55,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
             }
         }
 
-        public EnumerationReferenceValue(string xmlNodeName, string uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace)
+        public EnumerationReferenceValue(string xmlNodeName, string uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace = XmlStoragePlace.Element)
             : base(xmlNodeName, uid, newOwner, newStoragePlace)
         {
         }
@@ -215,7 +214,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
             }
         }
 
-        public PropertyClassReferenceValue(string xmlNodeName, string uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace)
+        public PropertyClassReferenceValue(string xmlNodeName, string uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace = XmlStoragePlace.Element)
             : base(xmlNodeName, uid, newOwner, newStoragePlace)
         {
         }
@@ -262,7 +261,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
             }            
         }
 
-        public RelationReferenceValue(string xmlNodeName, string uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace)
+        public RelationReferenceValue(string xmlNodeName, string uid, BaseValueItemContainer newOwner, XmlStoragePlace newStoragePlace = XmlStoragePlace.Element)
             : base(xmlNodeName, uid, newOwner, newStoragePlace)
         {
         }
