@@ -9,6 +9,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Fixing
     using System.Linq;
     using Utils;
     using Norrovio.Utils.Helpers;
+    using ObjectHelper = Norrovio.OntologyDesigner.Specialized.Utils.ObjectHelper;
+    using Settings = Norrovio.OntologyDesigner.Specialized.Settings;
 
     public static class RepairService
     {
