@@ -24,7 +24,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 			}
 
 			// Filter down to only relational types
-			allProps = allProps.Where(p => new PropertyBaseClassTypes[]
+			allProps = allProps.Where(p => p.PropertyClassGuid.Value != null && new PropertyBaseClassTypes[]
 				{
 					PropertyBaseClassTypes.Child,
 					PropertyBaseClassTypes.Children,

@@ -14,8 +14,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
             List<Issue> issues = new List<Issue>();
 
             // Only properties whose property class has the EnumerationsProperty base class carry
-            // flag slots.
-            if (instance.PropertyClassGuid.Value.BaseClass.Value == PropertyBaseClassTypes.EnumerationsProperty)
+            // flag slots; a property without a property class is reported by PropertyClassNotNullRule.
+            if (instance.PropertyClassGuid.Value != null && instance.PropertyClassGuid.Value.BaseClass.Value == PropertyBaseClassTypes.EnumerationsProperty)
             {
                 EnumerationReferenceSetting enumRef = instance.Settings.Where(s => s.Key.Value == "Enumeration" && s is EnumerationReferenceSetting).Cast<EnumerationReferenceSetting>().FirstOrDefault();
                 EnumFlagsDataValue flagsDataValue = instance.DataValues.Where(d => d is EnumFlagsDataValue).Cast<EnumFlagsDataValue>().FirstOrDefault();
@@ -24,8 +24,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
                 // compare, so no issue is reported.
                 if (enumRef != null && enumRef.Value.Value != null && flagsDataValue != null)
                 {
-                    // Max throws on an enumeration that has no values.
-                    int maxEnumValue = enumRef.Value.Value.EnumerationValues.Select(ev => ev.Value.Value).Max();
+                    // An enumeration that has no values needs no slots.
+                    int maxEnumValue = enumRef.Value.Value.EnumerationValues.Select(ev => ev.Value.Value).DefaultIfEmpty().Max();
 
                     // Each slot holds 32 flags, so two slots cover values up to 64; a maximum
                     // value of 70 needs a third slot.

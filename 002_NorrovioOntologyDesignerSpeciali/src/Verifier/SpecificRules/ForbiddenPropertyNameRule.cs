@@ -45,7 +45,9 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
                 odataEnabled = SettingsHelper.GetBoolSettingValue(definition.Options.OData.Settings, definition, "ODataEnabled", SettingsHelper.GetODataSetting, settingsRepository.ODataSettingsProvider.GetInfos());
             }
 
-            if (odataEnabled)
+            // A property without a property class has no settings to read; PropertyClassNotNullRule
+            // reports it.
+            if (odataEnabled && instance.PropertyClassGuid.Value != null)
             {
                 bool odataExposeAllTypes = SettingsHelper.GetBoolSettingValue(definition.Options.OData.Settings, definition, "ODataExposeAllTypes", SettingsHelper.GetODataSetting, settingsRepository.ODataSettingsProvider.GetInfos());
 

@@ -9,8 +9,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 		public override List<Issue> Verify(Property instance, VerificationContext context)
 		{
 			List<Issue> issues = new List<Issue>();
-			// This is reported again by DataValuesValidRule, so the same property can get two
-			// identical errors.
+			// DataValuesValidRule checks the same, but ConsequentRules stops at this rule first, so
+			// the error is reported once.
 			if (instance.PropertyClassGuid.Value == null)
 			{
 				issues.Add(new Issue(instance as Ontology.Property, "Property does not have its property class set!", IssueLevels.Error));
