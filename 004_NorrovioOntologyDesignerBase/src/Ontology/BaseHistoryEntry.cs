@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Norrovio.OntologyDesigner.Base.Ontology
 {
@@ -7,15 +9,21 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
     /// </summary>
     public abstract class BaseHistoryEntry
     {
-        internal BaseHistoryEntry(string description)
+        internal BaseHistoryEntry(string description, IList<UndoAction> actions)
         {
             Description = description;
             DateTime = DateTime.Now;
+            Actions = actions;
         }
 
         public string Description { get; private set; }
 
         public DateTime DateTime { get; private set; }
+
+        /// <summary>
+        /// Oldest first; undo takes them back newest first.
+        /// </summary>
+        internal IList<UndoAction> Actions { get; private set; }
     }
 
     /// <summary>
@@ -23,16 +31,24 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
     /// </summary>
     public class ItemHistoryEntry : BaseHistoryEntry
     {
-        internal ItemHistoryEntry(string description, BaseObject baseObject)
-            : base(description)
+        private readonly List<BaseObject> objects = new List<BaseObject>();
+
+        internal ItemHistoryEntry(string description, BaseObject baseObject, UndoAction action)
+            : base(description, new[] { action })
         {
-            BaseObject = baseObject;
+            for (BaseObject current = baseObject; current != null; current = current.ParentObject)
+            {
+                objects.Add(current);
+            }
         }
 
         /// <summary>
-        /// The changed object.
+        /// The changed object or, once that is disposed, its nearest ancestor that is not.
         /// </summary>
-        public BaseObject BaseObject { get; private set; }
+        public BaseObject BaseObject
+        {
+            get { return objects.FirstOrDefault(o => !o.IsDisposed); }
+        }
     }
 
     /// <summary>
@@ -40,8 +56,8 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
     /// </summary>
     public class CompositeHistoryEntry : BaseHistoryEntry
     {
-        internal CompositeHistoryEntry(string description)
-            : base(description)
+        internal CompositeHistoryEntry(string description, IList<UndoAction> actions)
+            : base(description, actions)
         {
         }
     }

@@ -116,7 +116,7 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
             BaseDefinition definition = RecordingDefinition();
             if (definition != null)
             {
-                definition.RecordClear(this);
+                definition.RecordClear(this, items.Count);
             }
             while (items.Count > 0)
             {

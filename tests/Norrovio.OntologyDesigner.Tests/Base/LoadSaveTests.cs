@@ -23,6 +23,7 @@ namespace Norrovio.OntologyDesigner.Tests.Base
                 ContentClassChange change = d.Document.ContentClassChanges.Single();
                 Assert.Same(nativeBase, change.ChangedClass.Value);
                 Assert.Same(nativeBase.Properties.Single(), change.PropertyChanges.Single().ChangedProperty.Value);
+                Assert.Same(nativeBase, d.Document.Relations.Single().ClassGuidChildren.Single().ReferencedClass.Value);
                 Assert.Equal(ContentClassTypes.ContentClass, news.ClassType.Value);
                 Assert.Equal(7, d.Document.Build.Value);
                 Assert.True(news.Properties[1].LoadByDefault.Value);
@@ -55,7 +56,8 @@ namespace Norrovio.OntologyDesigner.Tests.Base
                 // Unresolved after loading, the references are saved from their stored Guids.
                 Assert.Null(news.InheritGuid.Value);
                 Assert.Contains("<InheritGuid>" + TestDefinitions.TemplateClass + "</InheritGuid>", File.ReadAllText(d.PathOf("saved2.definition")));
-                Assert.Equal(new[] { 0, 0, 0, 1 }, result.Resolvers.Select(r => r.Priority).ToArray());
+                // A global resolver queued after a local one still comes first.
+                Assert.Equal(new[] { 0, 0, 0, 0, 1 }, result.Resolvers.Select(r => r.Priority).ToArray());
             }
         }
 

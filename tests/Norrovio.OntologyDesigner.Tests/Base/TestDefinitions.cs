@@ -46,6 +46,8 @@ namespace Norrovio.OntologyDesigner.Tests.Base
             "<ContentClassChanges><ContentClassChange ChangeGuid='" + NativeClass + "' Guid='0c000000-0000-0000-0000-000000000004'>" +
             "<PropertyChanges><PropertyChange Guid='0c000000-0000-0000-0000-000000000005'><ChangeGuid>" + NativeProperty + "</ChangeGuid></PropertyChange></PropertyChanges>" +
             "</ContentClassChange></ContentClassChanges>" +
+            "<Relations><Relation Guid='0c000000-0000-0000-0000-000000000007'><ClassName>Links</ClassName><IsSymmetric>true</IsSymmetric>" +
+            "<ClassGuidChildren><ClassReference><ClassGuid>" + NativeClass + "</ClassGuid></ClassReference></ClassGuidChildren></Relation></Relations>" +
             "<Scripts><EmbeddedScript Guid='0c000000-0000-0000-0000-000000000006'><Name>Gen</Name><Active>True</Active>" +
             "<Source><![CDATA[print('<a>')\nprint(1)]]></Source></EmbeddedScript></Scripts>" +
             "</Definition>";
