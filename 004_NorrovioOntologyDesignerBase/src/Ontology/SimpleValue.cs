@@ -132,6 +132,11 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
             {
                 return ((TimeSpan)obj).ToString("c", CultureInfo.InvariantCulture);
             }
+            if (obj is float || obj is double)
+            {
+                // "R" reads back to the same number.
+                return (obj as IFormattable).ToString("R", CultureInfo.InvariantCulture);
+            }
             if (obj is IFormattable)
             {
                 return (obj as IFormattable).ToString(null, CultureInfo.InvariantCulture);
