@@ -8,12 +8,9 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
         protected BaseSubItem(string xmlName, string uid, BaseValueItemContainer parent)
         {
             XmlName = xmlName;
-            Uid = uid;
             Parent = parent;
             parent.AddSubItem(this);
         }
-
-        public string Uid { get; private set; }
 
         public BaseValueItemContainer Parent { get; private set; }
 

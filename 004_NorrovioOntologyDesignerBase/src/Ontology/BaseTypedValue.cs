@@ -8,6 +8,7 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
     /// </summary>
     public abstract class BaseTypedValue<T> : BaseValue
     {
+        private readonly T defaultValue;
         private T value;
 
         protected BaseTypedValue(string xmlName, string uid, BaseValueItemContainer owner)
@@ -18,22 +19,20 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
         protected BaseTypedValue(string xmlName, string uid, BaseValueItemContainer owner, T defaultValue)
             : base(xmlName, uid, owner)
         {
-            DefaultValue = defaultValue;
+            this.defaultValue = defaultValue;
         }
 
         public T Value
         {
-            get { return IsSet ? value : DefaultValue; }
+            get { return IsSet ? value : defaultValue; }
             set { InternalSetValue(value, SetValueOrigins.User); }
         }
-
-        public T DefaultValue { get; private set; }
 
         public bool IsSet { get; private set; }
 
         public override bool IsDefault
         {
-            get { return !IsSet || Equals(value, DefaultValue); }
+            get { return !IsSet || Equals(value, defaultValue); }
         }
 
         public override bool IsEqualTo(object obj)

@@ -11,13 +11,13 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
     /// </summary>
     public class SimpleValue<T> : BaseTypedValue<T>
     {
+        private readonly XmlStoragePlace storagePlace;
+
         public SimpleValue(string xmlName, string uid, BaseValueItemContainer owner, XmlStoragePlace storagePlace = XmlStoragePlace.Element, T defaultValue = default(T))
             : base(xmlName, uid, owner, defaultValue)
         {
-            StoragePlace = storagePlace;
+            this.storagePlace = storagePlace;
         }
-
-        public XmlStoragePlace StoragePlace { get; private set; }
 
         protected override void InternalLoad(XmlDocument xmlDoc, XmlNode rootNode, BaseLoadingContext context)
         {
@@ -46,7 +46,7 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
         protected override void InternalSave(XmlDocument xmlDoc, XmlNode rootNode)
         {
             string text = ToText(Value);
-            switch (StoragePlace)
+            switch (storagePlace)
             {
                 case XmlStoragePlace.Attribute:
                     XmlAttribute attribute = xmlDoc.CreateAttribute(XmlName);
@@ -83,7 +83,7 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
         /// </summary>
         private string ReadText(XmlNode rootNode)
         {
-            switch (StoragePlace)
+            switch (storagePlace)
             {
                 case XmlStoragePlace.Attribute:
                     XmlAttribute attribute = rootNode.Attributes[XmlName];
