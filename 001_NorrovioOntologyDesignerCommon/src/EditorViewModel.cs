@@ -9,9 +9,7 @@ using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Base.Verifier;
 using Norrovio.OntologyDesigner.Common;
 using Norrovio.OntologyDesigner.Common.Common;
-using Norrovio.OntologyDesigner.Common.Converters;
 using Norrovio.OntologyDesigner.Common.Editors;
-using Norrovio.OntologyDesigner.Common.Editors.EditorAccessors;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Verifier;
@@ -37,7 +35,6 @@ using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Fixing;
 using Microsoft.Win32;
 using Norrovio.OntologyDesigner.Specialized.Settings;
-using ICSharpCode.AvalonEdit.Document;
 using Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers.Interfaces;
 using ObjectHelper = Norrovio.Utils.Helpers.ObjectHelper;
 

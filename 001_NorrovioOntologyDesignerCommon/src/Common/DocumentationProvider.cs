@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Norrovio.OntologyDesigner.Base.Tools;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
-using Norrovio.OntologyDesigner.Specialized.Tools;
-using Norrovio.Utils.DataValues;
 
 namespace Norrovio.OntologyDesigner.Common.Common {
     /// <summary>

@@ -3,11 +3,6 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI
     using global::Norrovio.OntologyDesigner.Common.EditorDependencies;
 
     /// <summary>
-    /// Delegate with no arguments that returns a bool.
-    /// </summary>
-    public delegate bool VerifyOntologyDelegate();
-
-    /// <summary>
     /// Host services for scripts: output, prompts, progress and the target projects for generation.
     /// </summary>
     public interface IIde

@@ -26,6 +26,13 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
 		}
 
 		/// <summary>
+		/// Casts an object to T; null when it is not a T.
+		/// </summary>
+		public static T As<T>(this object obj) where T : class {
+			return obj as T;
+		}
+
+		/// <summary>
 		/// Lazily yields extract(obj) and then steps forward while the condition holds. A condition
 		/// that never turns false gives an endless sequence.
 		/// </summary>

@@ -1,11 +1,7 @@
-using Norrovio.OntologyDesigner.Helpers.Collections;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
-using Norrovio.OntologyDesigner.Helpers.Datatypes;
-using Norrovio.OntologyDesigner.Helpers.Ontology;
-using Norrovio.OntologyDesigner.Common.Interfaces;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.DataValues;
 using Norrovio.Utils.Helpers;

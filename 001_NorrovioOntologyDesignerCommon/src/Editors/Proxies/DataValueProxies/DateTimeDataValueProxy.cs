@@ -1,4 +1,3 @@
-using Norrovio.OntologyDesigner.Helpers.Datatypes;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.Utils.Helpers;
 

@@ -19,6 +19,26 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
         private CollectionProxy collectionProxy;
 
         protected abstract Collection ExtractData(CollectionSetting setting);
+
+        /// <summary>
+        /// Wraps the setting's collection in a new collection proxy built from the collection alone.
+        /// </summary>
+        protected virtual CollectionProxy CreateCollectionProxy(BaseSetting setting)
+        {
+            return (CollectionProxy)Activator.CreateInstance(typeof(CollectionProxy), ExtractData((CollectionSetting)setting));
+        }
+
+        /// <summary>
+        /// The collection of an inherited setting of the same type; null when nothing is inherited.
+        /// </summary>
+        private CollectionProxy GetDefaultValue()
+        {
+            BaseSetting inheritedSetting = null;
+            if (access.GetInheritedSetting(this, ref inheritedSetting) && inheritedSetting is CollectionSetting)
+                return CreateCollectionProxy(inheritedSetting);
+
+            return default(CollectionProxy);
+        }
         /// <summary>
         /// The type check must come first so CreateCollectionProxy never receives a setting of the
         /// wrong type.

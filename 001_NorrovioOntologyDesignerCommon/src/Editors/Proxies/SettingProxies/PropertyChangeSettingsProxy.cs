@@ -5,7 +5,6 @@ using Norrovio.OntologyDesigner.Common.Data;
 using Norrovio.OntologyDesigner.Specialized.DataValues;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Settings;
-using Norrovio.Utils.Files;
 
 namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
 {

@@ -18,8 +18,8 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
         /// </summary>
         private string GetDefaultValue()
         {
-            BaseSetting inheritedSetting;
-            if (access.GetInheritedSetting(this, out inheritedSetting))
+            BaseSetting inheritedSetting = null;
+            if (access.GetInheritedSetting(this, ref inheritedSetting))
             {
                 if (inheritedSetting is StringSetting)
                 {

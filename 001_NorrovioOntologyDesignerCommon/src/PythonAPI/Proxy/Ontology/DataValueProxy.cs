@@ -35,4 +35,87 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology {
             }
         }
     }
+
+    /// <summary>
+    /// Common base of all typed data values; DataValueType tells scripts which derived interface
+    /// applies.
+    /// </summary>
+    public interface IDataValueProxy
+    {
+        string Key { get; }
+        string Name { get; }
+        Guid Guid { get; }
+        string DataValueType { get; }
+    }
+
+    /// <summary>
+    /// Data value holding a boolean.
+    /// </summary>
+    public interface IBooleanDataValueProxy : IDataValueProxy
+    {
+        bool Value { get; }
+    }
+    /// <summary>
+    /// Value is a TimeSpan here, while the matching date-time setting exposes a DateTime, so
+    /// scripts must treat the two kinds differently.
+    /// </summary>
+    public interface IDateTimeDataValueProxy : IDataValueProxy
+    {
+        TimeSpan Value { get; }
+    }
+
+    /// <summary>
+    /// Proxy entry point for an Enumeration Flags data value.
+    /// </summary>
+    public interface IEnumFlagsDataValueProxy : IDataValueProxy
+    {
+        /// <summary>
+        /// The enumeration flag entries belonging to this enumeration flags.
+        /// </summary>
+        IEnumFlagEntriesProxy EnumFlagEntries { get; }
+    }
+    
+    /// <summary>
+    /// Proxy entry point for a Float data value.
+    /// </summary>
+    public interface IFloatDataValueProxy : IDataValueProxy
+    {
+        /// <summary>
+        /// The value for the Float data value.
+        /// </summary>
+        float Value { get; }
+    }
+    
+    /// <summary>
+    /// Proxy entry point for an Integer data value.
+    /// </summary>
+    public interface IIntDataValueProxy : IDataValueProxy
+    {
+        /// <summary>
+        /// The value for the Integer data value.
+        /// </summary>
+        int Value { get; }
+    }
+    
+    /// <summary>
+    /// Proxy entry point for a Long String data value.
+    /// </summary>
+    public interface ILongStringDataValueProxy : IDataValueProxy
+    {
+        /// <summary>
+        /// The value for the Long String data value.
+        /// </summary>
+        string Value { get; }
+    }
+    
+    /// <summary>
+    /// Proxy entry point for a Short String data value.
+    /// </summary>
+    public interface IShortStringDataValueProxy : IDataValueProxy
+    {
+        /// <summary>
+        /// The value for the Short String data value.
+        /// </summary>
+        string Value { get; }
+    }
 }

@@ -1,10 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
-using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Base;
-using Specialized = Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 {
+    using Specialized = Norrovio.OntologyDesigner.Specialized.Ontology;
+
     /// <summary>
     /// Read-only view over a DataValues collection for scripts. Each GetItem call builds a new item
     /// proxy, so two reads of one index give different wrapper objects.

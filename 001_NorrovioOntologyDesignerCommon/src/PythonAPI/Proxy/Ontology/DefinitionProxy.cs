@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Base;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Controls;
 using Common=Norrovio.OntologyDesigner.Common;
-using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Base;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Utils;
 

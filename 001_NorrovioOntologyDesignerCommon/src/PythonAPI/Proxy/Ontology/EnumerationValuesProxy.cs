@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Common=Norrovio.OntologyDesigner.Common;
-using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Base;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology

@@ -1,5 +1,4 @@
 using Common=Norrovio.OntologyDesigner.Common;
-using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Base;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology

@@ -1,11 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using Common=Norrovio.OntologyDesigner.Common;
-using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Base;
-using Specialized=Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 {
+    using Specialized=Norrovio.OntologyDesigner.Specialized.Ontology;
+
     /// <summary>
     /// Read-only view over key/value entries. Enumeration and GetItem both produce a fresh proxy
     /// per item, and an index outside 0 to Count - 1 throws.
