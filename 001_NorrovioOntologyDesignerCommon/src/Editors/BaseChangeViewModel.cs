@@ -5,7 +5,6 @@ using Norrovio.Utils.Wpf;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Base.Persistence;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
-using Norrovio.OntologyDesigner.Specialized.Ontology.Changes;
 
 namespace Norrovio.OntologyDesigner.Common.Editors
 {

@@ -9,5 +9,13 @@ namespace Norrovio.OntologyDesigner.Common.Editors
         /// Signature for a request to open a BaseObject for editing.
         /// </summary>
         public delegate void ItemEditRequestEventHandler(BaseObject item);
+
+        /// <summary>
+        /// Tells whether this editor shows the given item. Editors of one object override it.
+        /// </summary>
+        public virtual bool IsEditing(object item)
+        {
+            return false;
+        }
     }
 }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.Utils.Wpf;
 using Norrovio.Utils.Helpers;
-using Norrovio.OntologyDesigner.Common.Controls.Pads;
 using Norrovio.OntologyDesigner.Common.Data;
 
 namespace Norrovio.OntologyDesigner.Common.Editors

@@ -6,7 +6,6 @@ using System.Windows.Media.Imaging;
 using Microsoft.Win32;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
 using Norrovio.OntologyDesigner.Common.Utils;
-using Norrovio.OntologyDesigner.Specialized.Ontology.Changes;
 using Norrovio.Utils.Wpf;
 
 namespace Norrovio.OntologyDesigner.Common.Editors

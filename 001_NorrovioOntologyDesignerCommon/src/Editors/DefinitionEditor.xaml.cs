@@ -3,7 +3,6 @@ using Norrovio.OntologyDesigner.Common.Common;
 using System.Windows;
 using Norrovio.OntologyDesigner.Common.EditorDependencies;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
-using Norrovio.OntologyDesigner.Common.Editors.Specialized;
 using System.Windows.Markup;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Common.Controls;

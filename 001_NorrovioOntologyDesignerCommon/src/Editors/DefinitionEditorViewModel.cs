@@ -6,7 +6,6 @@ using Norrovio.OntologyDesigner.Common.Common;
 using Norrovio.Utils.Helpers;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
-using Norrovio.OntologyDesigner.Specialized.Ontology.Lists;
 using Norrovio.OntologyDesigner.Common.EditorDependencies;
 using System.Windows.Data;
 using Norrovio.OntologyDesigner.Specialized.Utils;

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
 using Norrovio.OntologyDesigner.Common.Utils;
-using Norrovio.Utils.Reflection;
 
 namespace Norrovio.OntologyDesigner.Common.Editors {
     /// <summary>

@@ -9,7 +9,6 @@ using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
 using Norrovio.OntologyDesigner.Common.Utils;
-using Norrovio.Utils.Reflection;
 using Norrovio.Utils.Helpers;
 using Norrovio.Utils.Wpf;
 

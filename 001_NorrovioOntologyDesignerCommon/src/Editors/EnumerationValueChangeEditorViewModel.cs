@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Common.Utils;
-using Norrovio.Utils.Reflection;
 using Norrovio.Utils.Helpers;
 using Norrovio.Utils.Wpf;
 using System.Windows.Input;

@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Common.Utils;
-using Norrovio.Utils.Reflection;
 using Norrovio.Utils.Helpers;
 using System.Reflection;
 using ICSharpCode.AvalonEdit;

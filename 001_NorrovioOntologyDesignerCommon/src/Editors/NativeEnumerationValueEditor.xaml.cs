@@ -3,9 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Norrovio.OntologyDesigner.Common.Data;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
-using Norrovio.OntologyDesigner.Common.Specialized;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
-using Norrovio.Utils.Extenstions.DependencyProperties;
 
 namespace Norrovio.OntologyDesigner.Common.Editors {
     /// <summary>

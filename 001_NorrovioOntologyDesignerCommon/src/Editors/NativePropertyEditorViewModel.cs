@@ -8,7 +8,6 @@ using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.Utils.Helpers;
 using Norrovio.Utils.Wpf;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies;
-using Norrovio.Utils.Extenstions.Lists;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies;
 using Norrovio.OntologyDesigner.Common.Utils;
 using Norrovio.OntologyDesigner.Specialized.Settings;

@@ -8,7 +8,6 @@ using Norrovio.OntologyDesigner.Base;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Base.Ontology.Serialization;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
-using Norrovio.OntologyDesigner.Specialized.Converters;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
 using Norrovio.OntologyDesigner.Common.Data;
 using Norrovio.OntologyDesigner.Specialized.Settings;

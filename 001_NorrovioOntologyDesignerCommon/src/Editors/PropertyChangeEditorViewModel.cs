@@ -5,7 +5,6 @@ using Norrovio.OntologyDesigner.Base;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Common.Common;
 using Norrovio.OntologyDesigner.Common.Data;
-using Norrovio.OntologyDesigner.Common.Data.RuntimeIssues;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies;
 using Norrovio.OntologyDesigner.Common.Utils;

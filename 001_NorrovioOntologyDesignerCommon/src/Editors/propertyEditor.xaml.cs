@@ -9,7 +9,6 @@ using Norrovio.OntologyDesigner.Common.Controls.Containers;
 using Norrovio.OntologyDesigner.Common.Data;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies;
-using Norrovio.OntologyDesigner.Common.Helpers;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Settings;
 using Norrovio.Utils.Helpers;

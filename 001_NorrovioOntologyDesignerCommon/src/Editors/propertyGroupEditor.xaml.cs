@@ -4,7 +4,6 @@ using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Common.Controls.Containers;
 using Norrovio.OntologyDesigner.Common.Data;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies;
-using Norrovio.OntologyDesigner.Common.Helpers;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Settings;
 using Norrovio.Utils.Helpers;

@@ -19,7 +19,7 @@ namespace Norrovio.OntologyDesigner.Common.Windows
 	/// <summary>
 	/// Interaction logic for PropertyClassDialog.xaml
 	/// </summary>
-	public partial class PropertyClassDialog : Norrovio.OntologyDesigner.Common.BaseDialogWindow
+	public partial class PropertyClassDialog : BaseDialogWindow
 	{
 		/// <summary>
 		/// Created in the constructor; the dialog reads its results back from this view model.

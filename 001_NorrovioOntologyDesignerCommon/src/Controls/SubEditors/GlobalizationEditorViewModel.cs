@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Input;
 
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
-using Norrovio.OntologyDesigner.Common.Editors.Validation;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.Utils.Helpers;
 using Norrovio.Utils.Wpf;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Input;
 
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
-using Norrovio.OntologyDesigner.Common.Editors.Validation;
 using Norrovio.Utils.Helpers;
 using Norrovio.Utils.Wpf;
 

@@ -1,0 +1,12 @@
+namespace Norrovio.OntologyDesigner.Common.VSTheme
+{
+    /// <summary>
+    /// Resource keys of the host's theme brushes. Each key is a string, under which the host (or the
+    /// theme dictionaries) holds a Brush.
+    /// </summary>
+    public static class VsBrushes
+    {
+        public static string WindowKey { get { return "VsBrush.Window"; } }
+        public static string WindowTextKey { get { return "VsBrush.WindowText"; } }
+    }
+}
