@@ -31,7 +31,7 @@ namespace Norrovio.OntologyDesigner.Common
         }
 
         /// <summary>
-        /// Requires that no native definition is loaded yet. If the file's type is not NativeBase,
+        /// Requires that no native definition is loaded yet. If the file's type is not Native,
         /// the definition is disposed and the field reset to null before throwing, so no wrong
         /// definition stays held.
         /// </summary>
@@ -50,7 +50,7 @@ namespace Norrovio.OntologyDesigner.Common
             var nativeLoadResult = this.nativeDefinition.Load(path);
 
             // Make sure that definition is native!
-            if (this.nativeDefinition.Type.Value != DefinitionTypes.NativeBase)
+            if (this.nativeDefinition.Type.Value != DefinitionTypes.Native)
             {
                 this.nativeDefinition.Dispose();
                 this.nativeDefinition = null;
@@ -63,7 +63,7 @@ namespace Norrovio.OntologyDesigner.Common
         }
 
         /// <summary>
-        /// Requires an empty template list. Only TemplateBase definitions are kept. Others are
+        /// Requires an empty template list. Only External (template) definitions are kept. Others are
         /// disposed and their load results dropped, so their resolvers never run.
         /// </summary>
         private IEnumerable<ILoadResult> LoadTemplates(IEnumerable<string> paths)
@@ -83,7 +83,7 @@ namespace Norrovio.OntologyDesigner.Common
                 var templateLoadResult = template.Load(path);
 
                 // Ignore native templates
-                if (template.Type.Value == DefinitionTypes.TemplateBase)
+                if (template.Type.Value == DefinitionTypes.External)
                 {
                     templates.Add(template);
                     loadResults.Add(templateLoadResult);
@@ -232,9 +232,9 @@ namespace Norrovio.OntologyDesigner.Common
                 // Load Settings
                 this.settingsRepository = new SettingsRepository(settingsDefPath);
 
-                // An Uninitialized document gets an empty native definition instead of the file at
+                // A NativeDev document gets an empty native definition instead of the file at
                 // nativePath, although that file must still exist.
-                if (this.definition.Type.Value == DefinitionTypes.Uninitialized)
+                if (this.definition.Type.Value == DefinitionTypes.NativeDev)
                 {
                     this.CreateEmptyNative();
                 }

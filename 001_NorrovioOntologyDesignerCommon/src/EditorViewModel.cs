@@ -30,6 +30,7 @@ using Norrovio.OntologyDesigner.Specialized.Scripts;
 using System.IO;
 using System.Diagnostics;
 using Norrovio.OntologyDesigner.Common.PythonAPI;
+using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy;
 using System.Reflection;
 using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Fixing;
@@ -1015,7 +1016,7 @@ namespace Norrovio.OntologyDesigner.Common
             var issues = new OntologyVerifier(document.SettingsRepository).DefinitionRule.Verify(document.Definition, new DefinitionVerificationContext(document.Definition));
             // Only ERROR-level issues fail the check. Warnings and notices still count as
             // errorless.
-            return (issues.Any(i => i.Level == IssueLevels.ERROR) == false);
+            return (issues.Any(i => i.Level == IssueLevels.Error) == false);
         }
 
         #region Operations
@@ -1230,8 +1231,7 @@ namespace Norrovio.OntologyDesigner.Common
                         Specialized.Utils.ObjectHelper.For(refItem,
                             v => v,
                             v => !(v is BaseDefinition),
-                            v => v.GetParent(),
-                            v => !(v is BaseItemCollection))
+                            v => v.GetParent())
                         .Where(v => !(v is BaseItemCollection))
                         .Select(v => v.FriendlyName)
                         .Select(s => "<b>" + s + "</b>")
@@ -1240,7 +1240,7 @@ namespace Norrovio.OntologyDesigner.Common
 
                     // The path lists the owners of the referencing value, outermost first, with
                     // collection nodes left out and each name marked bold for the issue pane.
-                    issues.Add(new Issue(reference, String.Format("<p>Clear reference to deleted object. Path: {0}</p>", path), IssueLevels.ERROR));
+                    issues.Add(new Issue(reference, String.Format("<p>Clear reference to deleted object. Path: {0}</p>", path), IssueLevels.Error));
                 }
 
                 //insert the issues into the pane
@@ -1628,21 +1628,21 @@ namespace Norrovio.OntologyDesigner.Common
                 List<string> issueCounts = new List<string>();
 
                 //check errors
-                int count = issueProxies.Where(p => p.Level == IssueLevels.ERROR).Count();
+                int count = issueProxies.Where(p => p.Level == IssueLevels.Error).Count();
                 if (count > 0)
                 {
                     issueCounts.Add(String.Format("{0} error{1}", count, count == 1 ? "" : "s"));
                 }
 
                 //check warnings
-                count = issueProxies.Where(p => p.Level == IssueLevels.WARNING).Count();
+                count = issueProxies.Where(p => p.Level == IssueLevels.Warning).Count();
                 if (count > 0)
                 {
                     issueCounts.Add(String.Format("{0} warning{1}", count, count == 1 ? "" : "s"));
                 }
 
                 //check notices
-                count = issueProxies.Where(p => p.Level == IssueLevels.NOTICE).Count();
+                count = issueProxies.Where(p => p.Level == IssueLevels.Info).Count();
                 if (count > 0)
                 {
                     issueCounts.Add(String.Format("{0} notice{1}", count, count == 1 ? "" : "s"));
@@ -2318,13 +2318,13 @@ namespace Norrovio.OntologyDesigner.Common
                 // Root and Inner classes start by inheriting from a native base found by class
                 // name. SingleOrDefault leaves it null when absent and throws if two native
                 // classes share that name.
-                if (item.ClassType.Value == ContentClassTypes.Root)
+                if (item.ClassType.Value == ContentClassTypes.ContentClass)
                 {
                     item.InheritGuid.Value = document.NativeDefinition.ContentClasses
                         .Where(cl => cl.ClassName.Value == "HierarchicalContent").SingleOrDefault();
                 }
 
-                if (item.ClassType.Value == ContentClassTypes.Inner)
+                if (item.ClassType.Value == ContentClassTypes.InnerContentClass)
                 {
                     item.InheritGuid.Value = document.NativeDefinition.ContentClasses
                         .Where(cl => cl.ClassName.Value == "InnerContentBase").SingleOrDefault();
@@ -3350,7 +3350,7 @@ namespace Norrovio.OntologyDesigner.Common
                         {
                             Guid = cc.Guid.Value,
                             IsChange = false,
-                            IsInnerContent = (cc.ClassType.Value != ContentClassTypes.Root),
+                            IsInnerContent = (cc.ClassType.Value != ContentClassTypes.ContentClass),
                             ParentGuid = cc.InheritGuid.Value == null ? Guid.Empty : cc.InheritGuid.Value.Guid.Value,
                             PropertyPositions = cc.PropertyPositions.Value,
                             Name = cc.ClassName.Value,
@@ -3372,7 +3372,7 @@ namespace Norrovio.OntologyDesigner.Common
                         {
                            Guid = cc.Guid.Value,
                            IsChange = true,
-                           IsInnerContent = (cc.ChangedClass.Value.ClassType.Value != ContentClassTypes.Root),
+                           IsInnerContent = (cc.ChangedClass.Value.ClassType.Value != ContentClassTypes.ContentClass),
                            ParentGuid = cc.ChangedClass.Value.InheritGuid.Value == null ? Guid.Empty : cc.ChangedClass.Value.InheritGuid.Value.Guid.Value,
                            PropertyPositions = cc.ChangedClass.Value.PropertyPositions.Value,
                            Name = cc.ChangedClass.Value.ClassName.Value,

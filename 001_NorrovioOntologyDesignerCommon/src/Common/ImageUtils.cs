@@ -19,15 +19,15 @@ namespace Norrovio.OntologyDesigner.Common.Common {
 
         public static string GenerateContentClassIconKey(ContentClassTypes type) {
             switch (type) {
-                case ContentClassTypes.Abstract:
+                case ContentClassTypes.AbstractClass:
                     return "AbstractClassIcon";
-                case ContentClassTypes.Class:
+                case ContentClassTypes.ContentClass:
                     return "ContentClassIcon";
                 case ContentClassTypes.Interface:
                     return "InterfaceIcon";
-                case ContentClassTypes.InnerClass:
+                case ContentClassTypes.InnerContentClass:
                     return "InnerContentClassIcon";
-                case ContentClassTypes.InnerClassInterface:
+                case ContentClassTypes.InnerContentInterface:
                     return "InnerContentInterfaceIcon";
                 default:
                     // Every ContentClassTypes value must have a case here. A new enum member with

@@ -5,6 +5,7 @@ using Norrovio.OntologyDesigner.Base.Verifier;
 using Norrovio.OntologyDesigner.Specialized.Utils;
 
 using Norrovio.Utils.Helpers;
+using ObjectHelper = Norrovio.Utils.Helpers.ObjectHelper;
 
 namespace Norrovio.OntologyDesigner.Common.Editors.Proxies
 {

@@ -41,7 +41,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies
                 {
                     // Only valid after MoveNext has returned true; at index -1 the list indexer
                     // throws.
-                    return (index < propertyProxies.Count) ? propertyProxies[index] : additionalProxies[index - propertyProxies.Count];
+                    return (index < propertyProxies.Count) ? (BasePropertyProxy)propertyProxies[index] : additionalProxies[index - propertyProxies.Count];
                 }
             }
 

@@ -92,18 +92,18 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
 					}
 					else if (availableSetting is ContentClassReferenceSettingInfo) {
 						ContentClassReferenceSettingInfo castInfo = availableSetting as ContentClassReferenceSettingInfo;
-						// Document references list only Document classes, plus entries whose
+						// Document references list only ContentClass classes, plus entries whose
 						// ContentClass is null.
-						List<ContentClassInfo> validClasses = availableClasses.Where (c => c.ContentClass == null || c.ContentClass.ClassType.Value == ContentClassTypes.Document).ToList ();
+						List<ContentClassInfo> validClasses = availableClasses.Where (c => c.ContentClass == null || c.ContentClass.ClassType.Value == ContentClassTypes.ContentClass).ToList ();
 						settingProxy = new ContentClassReferenceSettingProxy (this, castInfo.Key, castInfo.IsEditable && !isReadOnly, castInfo.Title, castInfo.Description,
 																castInfo.Link, validClasses);
 						settingProxies.Add (settingProxy);
 					}
 					else if (availableSetting is InnerContentClassReferenceSettingInfo) {
 						InnerContentClassReferenceSettingInfo castInfo = availableSetting as InnerContentClassReferenceSettingInfo;
-						// Inner references list only Fragment classes, plus entries whose
+						// Inner references list only InnerContentClass classes, plus entries whose
 						// ContentClass is null.
-						List<ContentClassInfo> validClasses = availableClasses.Where (c => c.ContentClass == null || c.ContentClass.ClassType.Value == ContentClassTypes.Fragment).ToList ();
+						List<ContentClassInfo> validClasses = availableClasses.Where (c => c.ContentClass == null || c.ContentClass.ClassType.Value == ContentClassTypes.InnerContentClass).ToList ();
 						settingProxy = new InnerContentClassReferenceSettingProxy (this, castInfo.Key, castInfo.IsEditable && !isReadOnly, castInfo.Title, castInfo.Description,
 																castInfo.Link, validClasses);
 						settingProxies.Add (settingProxy);
@@ -124,14 +124,14 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
 					}
 					else if (availableSetting is ContentClassReferencesSettingInfo) {
 						ContentClassReferencesSettingInfo castInfo = availableSetting as ContentClassReferencesSettingInfo;
-						List<ContentClassInfo> validClasses = availableClasses.Where (c => c.ContentClass == null || c.ContentClass.ClassType.Value == ContentClassTypes.Document).ToList ();
+						List<ContentClassInfo> validClasses = availableClasses.Where (c => c.ContentClass == null || c.ContentClass.ClassType.Value == ContentClassTypes.ContentClass).ToList ();
 						settingProxy = new ContentClassReferencesSettingProxy (this, castInfo.Key, castInfo.IsEditable && !isReadOnly, castInfo.Title, castInfo.Description,
 																castInfo.Link, validClasses);
 						settingProxies.Add (settingProxy);
 					}
 					else if (availableSetting is InnerContentClassReferencesSettingInfo) {
 						InnerContentClassReferencesSettingInfo castInfo = availableSetting as InnerContentClassReferencesSettingInfo;
-						List<ContentClassInfo> validClasses = availableClasses.Where (c => c.ContentClass == null || c.ContentClass.ClassType.Value == ContentClassTypes.Fragment).ToList ();
+						List<ContentClassInfo> validClasses = availableClasses.Where (c => c.ContentClass == null || c.ContentClass.ClassType.Value == ContentClassTypes.InnerContentClass).ToList ();
 						settingProxy = new InnerContentClassReferencesSettingProxy (this, castInfo.Key, castInfo.IsEditable && !isReadOnly, castInfo.Title, castInfo.Description,
 																castInfo.Link, validClasses);
 						settingProxies.Add (settingProxy);
