@@ -2442,9 +2442,8 @@ namespace Norrovio.OntologyDesigner.Common
         public EnumerationValue NewEnumerationValue(Enumeration enumeration)
         {
             // The next value is one above the current maximum, not the count: values 0, 1 and 5
-            // give 6. The enumeration must already hold a value, because Max throws on an empty
-            // one.
-            int newValue = enumeration.EnumerationValues.Max(e => e.Value.Value) + 1;
+            // give 6. An enumeration without values starts at 0.
+            int newValue = enumeration.EnumerationValues.Select(e => e.Value.Value).DefaultIfEmpty(-1).Max() + 1;
             return new EnumerationValue(false) { Value = { Value = newValue } };
         }
 
