@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Controls;
 using Norrovio.OntologyDesigner.Common.Common;
 using Norrovio.Utils.Helpers;
+using ObjectHelper = Norrovio.Utils.Helpers.ObjectHelper;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Common.EditorDependencies;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 using System.Windows;
 using System.Windows.Controls;
@@ -22,6 +24,35 @@ namespace Norrovio.OntologyDesigner.Common.Editors
         private void HandleRequestOpenItem(object sender, RequestOpenItemEventArgs args)
         {
             editorDispatcher.OpenItem(args.Object);
+        }
+
+        /// <summary>
+        /// The objects that property settings link with the given class or relation, either way:
+        /// the classes and relations that the class's own properties name in "ContentClasses",
+        /// "InnerContentClasses" and "Relation", and the classes whose properties name the object.
+        /// </summary>
+        private IEnumerable<BaseObject> HandleGetRelated(object sender, RequestGetRelatedEventArgs args)
+        {
+            List<BaseObject> related = new List<BaseObject>();
+            foreach (ContentClass contentClass in editorDispatcher.GetContentClasses())
+            {
+                foreach (Property property in contentClass.Properties)
+                {
+                    Definition definition = property.GetDefinition() as Definition;
+                    ContentClassReferencesSetting classes = SettingsHelper.GetPropertySetting(property.Settings, definition, "ContentClasses") as ContentClassReferencesSetting;
+                    InnerContentClassReferencesSetting innerClasses = SettingsHelper.GetPropertySetting(property.Settings, definition, "InnerContentClasses") as InnerContentClassReferencesSetting;
+                    RelationReferenceSetting relation = SettingsHelper.GetPropertySetting(property.Settings, definition, "Relation") as RelationReferenceSetting;
+
+                    List<BaseObject> targets = new List<BaseObject>();
+                    if (classes != null) { targets.AddRange(classes.Classes.Select(r => r.ReferencedClass.Value)); }
+                    if (innerClasses != null) { targets.AddRange(innerClasses.Classes.Select(r => r.ReferencedClass.Value)); }
+                    if (relation != null) { targets.Add(relation.Value.Value); }
+
+                    if (contentClass == args.Object) { related.AddRange(targets); }
+                    else if (targets.Contains(args.Object)) { related.Add(contentClass); }
+                }
+            }
+            return related.Where(o => o != null && o != args.Object).Distinct().ToList();
         }
 
         internal void AddToDiagram(BaseObject selectedData)

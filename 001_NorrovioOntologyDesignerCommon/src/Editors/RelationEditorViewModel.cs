@@ -7,6 +7,7 @@ using Norrovio.OntologyDesigner.Common.Utils;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Utils;
 using Norrovio.Utils.Helpers;
+using ObjectHelper = Norrovio.Utils.Helpers.ObjectHelper;
 
 namespace Norrovio.OntologyDesigner.Common.Editors
 {

@@ -522,16 +522,16 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 
 						switch (classData.Type)
 						{
-							case ContentClassTypes.Abstract:
+							case ContentClassTypes.AbstractClass:
 								icon = this.abstractClassImage;
 								break;
-							case ContentClassTypes.Class:
+							case ContentClassTypes.ContentClass:
 								icon = this.classImage;
 								break;
-							case ContentClassTypes.InnerClass:
+							case ContentClassTypes.InnerContentClass:
 								icon = this.innerClassImage;
 								break;
-							case ContentClassTypes.InnerInterface:
+							case ContentClassTypes.InnerContentInterface:
 								icon = this.innerInterfaceImage;
 								break;
 							case ContentClassTypes.Interface:
@@ -1816,6 +1816,19 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
         private partial class SlotMetrics : BaseSlotMetrics
         {
             /// <summary>
+            /// Initialize slot metrics. A property slot whose setting holds a single relation takes
+            /// one connection; class, relation and class-list slots take many.
+            /// </summary>
+            public SlotMetrics(NodeMetrics parent, IBaseSlotData slotData)
+                : base(parent, slotData)
+            {
+                IPropertySlotData propertySlot = slotData as IPropertySlotData;
+                this.Many = propertySlot == null ||
+                    propertySlot.BaseClass == PropertyBaseClassTypes.ParentRelation ||
+                    propertySlot.BaseClass == PropertyBaseClassTypes.InnerContents;
+            }
+
+            /// <summary>
             /// Determine whether point is over one of the slots.
             /// </summary>		
             /// <param name="point">Point</param>
@@ -2551,6 +2564,29 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 				this.p1 = p1rect.GetCenter();
                 this.p2 = p2rect.GetCenter();
                 ConnectionMetrics.EvalControlPoints(inverse, this.p1, this.p2, out this.c1, out this.c2);
+            }
+
+            /// <summary>
+            /// Determine whether the point lies within 3 units of the curve, which is followed in 32
+            /// straight pieces.
+            /// </summary>
+            public override Boolean IsMouseOver(Point point)
+            {
+                Maths.BezierSegment curve = new Maths.BezierSegment(this.p1, this.c1, this.c2, this.p2);
+                Point previous = this.p1;
+                for (Int32 i = 1; i <= 32; i++)
+                {
+                    Point next = curve.GetPoint(i / 32.0);
+                    Vector piece = next - previous;
+                    // The nearest point of the piece is the projection, kept between its ends.
+                    Double t = piece.LengthSquared > 0 ? Math.Max(0, Math.Min(1, Vector.Multiply(point - previous, piece) / piece.LengthSquared)) : 0;
+                    if ((previous + t * piece - point).Length <= 3)
+                    {
+                        return true;
+                    }
+                    previous = next;
+                }
+                return false;
             }
 
 			/// <summary>

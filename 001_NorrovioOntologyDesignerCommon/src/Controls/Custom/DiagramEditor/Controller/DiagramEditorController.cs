@@ -8,6 +8,7 @@ using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Utils;
 using Norrovio.Utils.Helpers;
+using ObjectHelper = Norrovio.Utils.Helpers.ObjectHelper;
 
 namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Controller {
     public partial class DiagramEditorController : IDiagramEditorController {
@@ -124,6 +125,52 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
                 delegate(BaseSlotData src, BaseSlotData dst) {
                     connections.Add(new ConnectionData(src, dst, GetNextConnectionUID()));
                 });
+        }
+
+        /// <summary>
+        /// Reports every link that the settings of the boxed classes' properties hold while both
+        /// ends are on the diagram: "ContentClasses" and "InnerContentClasses" join the property to
+        /// the class slot of each listed class, "Relation" joins it to the Parents or Children slot
+        /// of the relation.
+        /// </summary>
+        private void RescanConnections(Action<BaseSlotData, BaseSlotData> onConnection) {
+            foreach (ClassData classData in items.OfType<ClassData>()) {
+                foreach (PropertySlotData slot in classData.Slots.OfType<PropertySlotData>()) {
+                    Property property = slot.Property;
+                    Definition definition = property.GetDefinition() as Definition;
+                    switch (slot.BaseClass) {
+                        case PropertyBaseClassTypes.ParentRelation:
+                        case PropertyBaseClassTypes.InnerContents: {
+                            BaseSetting setting = SettingsHelper.GetPropertySetting(property.Settings, definition,
+                                slot.BaseClass == PropertyBaseClassTypes.ParentRelation ? "ContentClasses" : "InnerContentClasses");
+                            ContentClassReferenceCollection classes = setting is ContentClassReferencesSetting
+                                ? ((ContentClassReferencesSetting)setting).Classes
+                                : setting is InnerContentClassReferencesSetting ? ((InnerContentClassReferencesSetting)setting).Classes : null;
+                            if (classes == null)
+                                break;
+                            foreach (ContentClassReference reference in classes) {
+                                ClassData target = GetDataFor(reference.ReferencedClass.Value);
+                                if (target != null)
+                                    onConnection(slot, target.GetSlot());
+                            }
+                            break;
+                        }
+                        case PropertyBaseClassTypes.Parent:
+                        case PropertyBaseClassTypes.Parents:
+                        case PropertyBaseClassTypes.Child:
+                        case PropertyBaseClassTypes.Children: {
+                            RelationReferenceSetting setting =
+                                SettingsHelper.GetPropertySetting(property.Settings, definition, "Relation") as RelationReferenceSetting;
+                            RelationData target = setting == null || setting.Value.Value == null ? null : GetDataFor(setting.Value.Value);
+                            if (target != null)
+                                onConnection(slot, slot.BaseClass == PropertyBaseClassTypes.Parent || slot.BaseClass == PropertyBaseClassTypes.Parents
+                                                       ? target.GetParentsSlot()
+                                                       : target.GetChildrenSlot());
+                            break;
+                        }
+                    }
+                }
+            }
         }
 
         #endregion
@@ -304,16 +351,13 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
             // must match the list in RequestCreateConnection.
             sd.IsContentClass = sd.IsClass &&
                                 new[] {
-                                          ContentClassTypes.Normal,
-                                          ContentClassTypes. DataTypeEnum,
-                                          ContentClassTypes.Media
+                                          ContentClassTypes.ContentClass
                                       }.Contains((sourceNode as ClassData).Class.ClassType.Value);
             // These are the class types that an inner-content-class-references property may point
             // at. It must match the list in RequestCreateConnection.
             sd.IsInnerContentClass = sd.IsClass &&
                                      new[] {
-                                               ContentClassTypes.PageTemplate,
-                                               ContentClassTypes.MediaVariation
+                                               ContentClassTypes.InnerContentClass
                                            }.Contains((sourceNode as ClassData).Class.ClassType.Value);
 
             sd.SlotIsClass = sd.IsClass && sourceSlot is ClassSlotData;
@@ -323,21 +367,21 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
             sd.SlotIsNodeParent = sd.SlotIsProperty &&
                                   ((PropertySlotData)sourceSlot).Property.PropertyClassGuid.Value.
                                       BaseClass.Value ==
-                                  PropertyBaseClassTypes.ContentClassReferences;
+                                  PropertyBaseClassTypes.ParentRelation;
             sd.SlotIsInnerContents = sd.SlotIsProperty &&
                                      ((PropertySlotData)sourceSlot).Property.PropertyClassGuid.Value.
                                          BaseClass.Value ==
-                                     PropertyBaseClassTypes.InnerContentClassReferences;
+                                     PropertyBaseClassTypes.InnerContents;
             sd.SlotIsClassParent = sd.SlotIsProperty &&
                                    new[] {
-                                             PropertyBaseClassTypes.ParentReference,
-                                             PropertyBaseClassTypes.ParentsReference
+                                             PropertyBaseClassTypes.Parent,
+                                             PropertyBaseClassTypes.Parents
                                          }.Contains(
                                      ((PropertySlotData)sourceSlot).Property.PropertyClassGuid.Value.BaseClass.Value);
             sd.SlotIsClassChild = sd.SlotIsProperty &&
                                   new[] {
-                                            PropertyBaseClassTypes.ChildReference,
-                                            PropertyBaseClassTypes.ChildrenReference
+                                            PropertyBaseClassTypes.Child,
+                                            PropertyBaseClassTypes.Children
                                         }.Contains(
                                     ((PropertySlotData)sourceSlot).Property.PropertyClassGuid.Value.BaseClass.Value);
             // A parent or child reference counts as attached when its "Relation" setting already
@@ -494,10 +538,10 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
                     switch (property.PropertyClassGuid.Value.BaseClass.Value) {
                         #region Relation setting
 
-                        case PropertyBaseClassTypes.ChildReference:
-                        case PropertyBaseClassTypes.ChildrenReference:
-                        case PropertyBaseClassTypes.ParentReference:
-                        case PropertyBaseClassTypes.ParentsReference: {
+                        case PropertyBaseClassTypes.Child:
+                        case PropertyBaseClassTypes.Children:
+                        case PropertyBaseClassTypes.Parent:
+                        case PropertyBaseClassTypes.Parents: {
                             BaseSetting setting =
                                 SettingsHelper.GetPropertySetting(property.Settings, property.GetDefinition() as Definition,
                                                                   "Relation");
@@ -521,7 +565,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
 
                             #region Contents setting
 
-                        case PropertyBaseClassTypes.ContentClassReferences: {
+                        case PropertyBaseClassTypes.ParentRelation: {
                             BaseSetting setting =
                                 SettingsHelper.GetPropertySetting(property.Settings, property.GetDefinition() as Definition,
                                                                   "ContentClasses");
@@ -560,7 +604,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
 
                             #region Inner contents setting
 
-                        case PropertyBaseClassTypes.InnerContentClassReferences: {
+                        case PropertyBaseClassTypes.InnerContents: {
                             BaseSetting setting =
                                 SettingsHelper.GetPropertySetting(property.Settings, property.GetDefinition() as Definition,
                                                                   "InnerContentClasses");
@@ -706,9 +750,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
                         if (dstNodeData == null)
                             throw new InvalidOperationException("Internal error: cannot create connection!");
 
-                        if (!new[]{ContentClassTypes.Normal,
-                                          ContentClassTypes.DataTypeEnum,
-                                          ContentClassTypes.Media}.Contains(dstNodeData.Class.ClassType.Value))
+                        if (!new[]{ContentClassTypes.ContentClass}.Contains(dstNodeData.Class.ClassType.Value))
                             throw new InvalidOperationException("Internal error: cannot create connection!");
 
                         PropertySlotData slotData = sourceSlot as PropertySlotData;
@@ -748,8 +790,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
                         if (dstNodeData == null)
                             throw new InvalidOperationException("Internal error: cannot create connection!");
 
-                        if (!new[]{ContentClassTypes.PageTemplate,
-                                          ContentClassTypes.MediaVariation }.Contains(dstNodeData.Class.ClassType.Value))
+                        if (!new[]{ContentClassTypes.InnerContentClass }.Contains(dstNodeData.Class.ClassType.Value))
                             throw new InvalidOperationException("Internal error: cannot create connection!");
 
                         PropertySlotData slotData = sourceSlot as PropertySlotData;
@@ -914,7 +955,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
         }
 
         /// <summary>
-        /// The hint names what the slot can be joined to. For a class slot, PageTemplate classes
+        /// The hint names what the slot can be joined to. For a class slot, inner content classes
         /// get the inner contents wording and every other type gets the parent relation wording.
         /// </summary>
         string IDiagramEditorController.GetSlotHint(long nodeUID, long slotUID) {
@@ -922,21 +963,21 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
             IBaseSlotData slot = node.Slots.Where(s => s.UID == slotUID).Single();
             if (node is ClassData) {
                 if (slot is ClassSlotData) {
-                    if ((node as ClassData).Class.ClassType.Value == ContentClassTypes.PageTemplate)
+                    if ((node as ClassData).Class.ClassType.Value == ContentClassTypes.InnerContentClass)
                         return "InnerContents property";
                     return "ParentRelation property";
                 }
                 else if(slot is PropertySlotData) {
                     switch ((slot as PropertySlotData).Property.PropertyClassGuid.Value.BaseClass.Value) {
-                        case PropertyBaseClassTypes.ChildReference:
-                        case PropertyBaseClassTypes.ChildrenReference:
+                        case PropertyBaseClassTypes.Child:
+                        case PropertyBaseClassTypes.Children:
                             return "Children slot\nof a relation";
-                        case PropertyBaseClassTypes.ParentReference:
-                        case PropertyBaseClassTypes.ParentsReference:
+                        case PropertyBaseClassTypes.Parent:
+                        case PropertyBaseClassTypes.Parents:
                             return "Parents slot\nof a relation";
-                        case PropertyBaseClassTypes.ContentClassReferences:
+                        case PropertyBaseClassTypes.ParentRelation:
                             return "A content class";
-                        case PropertyBaseClassTypes.InnerContentClassReferences:
+                        case PropertyBaseClassTypes.InnerContents:
                             return "An inner\ncontent class";
                         default:
                             throw new InvalidEnumArgumentException("Unsupported property base class type!");

@@ -1,5 +1,7 @@
+using System.Linq;
 using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
+using Norrovio.Utils.Helpers;
 
 namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Controller
 {
@@ -11,14 +13,28 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
         #region Private data
         
         private Property property;
-        /// <summary>
-        /// Nothing shown here ever assigns these fields, so they keep their default false. As a
-        /// result the base connection constructor rejects property slots.
-        /// </summary>
         private bool slotAvailable;
         private bool isDerived;
 
         #endregion
+
+        /// <summary>
+        /// Only the base classes whose settings hold links (class lists, inner contents and the
+        /// parent and child references) take connections. A property that the class does not hold
+        /// itself comes from an inherited class.
+        /// </summary>
+        public PropertySlotData(ClassData parent, Property property, long uid)
+            : base(parent, uid)
+        {
+            ObjectHelper.CheckNotNull(property, "property");
+            this.property = property;
+            slotAvailable = new[] {
+                PropertyBaseClassTypes.ParentRelation, PropertyBaseClassTypes.InnerContents,
+                PropertyBaseClassTypes.Parent, PropertyBaseClassTypes.Parents,
+                PropertyBaseClassTypes.Child, PropertyBaseClassTypes.Children
+            }.Contains(BaseClass);
+            isDerived = !parent.Class.Properties.Contains(property);
+        }
 
         /// <summary>
         /// Gets the property.
