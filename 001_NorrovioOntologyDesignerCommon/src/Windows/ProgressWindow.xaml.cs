@@ -7,7 +7,7 @@ namespace Norrovio.OntologyDesigner.Common.Windows
     /// <summary>
     /// Interaktionslogik für ProgressWindow.xaml
     /// </summary>
-    public partial class ProgressWindow
+    public partial class ProgressWindow : Window
     {
         #region Dependency properties
 
