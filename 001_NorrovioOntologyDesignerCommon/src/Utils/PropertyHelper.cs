@@ -9,7 +9,7 @@ namespace Norrovio.OntologyDesigner.Common.Utils {
         /// type.
         /// </summary>
         public static ContentClass GetParentClass(this Property property) {
-            Specialized.Ontology.Properties properties = property.ParentCollection as Specialized.Ontology.Properties;
+            Properties properties = property.ParentCollection as Properties;
             if (properties == null) {
                 throw new InvalidOperationException("Internal error: corrupted definition structure!");
             }

@@ -48,7 +48,7 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 				throw new ArgumentException( "property");
 			}
 
-			ContentClass propertyClass = property.Traverse( p => p.ParentCollection as Specialized.Ontology.Properties ).Traverse( p => p.Parent as ContentClass );
+			ContentClass propertyClass = property.Traverse( p => p.ParentCollection as Properties ).Traverse( p => p.Parent as ContentClass );
 			if ( propertyClass == null)
 			{
 				throw new InvalidOperationException ( "Internal error: corrupted ontology structure!" );

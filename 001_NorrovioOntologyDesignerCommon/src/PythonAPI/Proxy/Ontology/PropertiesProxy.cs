@@ -5,8 +5,6 @@ using Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 {
-    using Properties = Norrovio.OntologyDesigner.Specialized.Ontology.Properties;
-
     /// <summary>
     /// Script view of a property collection, with lookup by index, code name or Guid.
     /// </summary>
