@@ -3,7 +3,6 @@ using System.Windows.Input;
 using Norrovio.Utils.Helpers;
 using Norrovio.Utils.Wpf;
 using Norrovio.OntologyDesigner.Base.Ontology;
-using Norrovio.OntologyDesigner.Base.Persistence;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.Editors

@@ -51,9 +51,9 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
             // This reads contentClass, so it must run after the field is assigned.
             UpdateReplaceClasses();
 
-            // Only abstract full classes can be picked as interfaces.
+            // Only interface classes can be picked as interfaces.
             interfaces = new ClassReferenceCollectionProxy(contentClass.Interfaces, editorDispatcher.GetContentClasses()
-                                                                .Where(cc => cc.ClassType.Value == ContentClassTypes.AbstractFullClass)
+                                                                .Where(cc => cc.ClassType.Value == ContentClassTypes.Interface)
                                                                 .Select(cc => new ContentClassInfo(cc))
                                                                 .OrderBy(p => p, ContentClassInfo.Comparer)
                                                                 .ToList());
@@ -163,17 +163,15 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
 
             switch (contentClass.ClassType.Value) {
 
-                case ContentClassTypes.FullClass:
-                case ContentClassTypes.PartialClass:
-                    return (c.ClassType.Value == ContentClassTypes.FullClass)
-                        || (c.ClassType.Value == ContentClassTypes.PartialClass)
-                        || (c.ClassType.Value == ContentClassTypes.AbstractFullClass);
-                case ContentClassTypes.Mixin:
-                    return (c.ClassType.Value == ContentClassTypes.AbstractMixin) || (c.ClassType.Value == ContentClassTypes.Mixin);
-                case ContentClassTypes.AbstractFullClass:
-                    return c.ClassType.Value == ContentClassTypes.AbstractFullClass;
-                case ContentClassTypes.AbstractMixin:
-                    return c.ClassType.Value == ContentClassTypes.AbstractMixin;
+                case ContentClassTypes.ContentClass:
+                    return (c.ClassType.Value == ContentClassTypes.ContentClass)
+                        || (c.ClassType.Value == ContentClassTypes.AbstractClass);
+                case ContentClassTypes.InnerContentClass:
+                    return (c.ClassType.Value == ContentClassTypes.InnerContentInterface) || (c.ClassType.Value == ContentClassTypes.InnerContentClass);
+                case ContentClassTypes.AbstractClass:
+                    return c.ClassType.Value == ContentClassTypes.AbstractClass;
+                case ContentClassTypes.InnerContentInterface:
+                    return c.ClassType.Value == ContentClassTypes.InnerContentInterface;
                 default:
                     // An unhandled class type makes the constructor throw while building the base
                     // class list.

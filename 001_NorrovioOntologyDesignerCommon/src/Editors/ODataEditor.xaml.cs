@@ -6,7 +6,6 @@ using System.Windows.Controls;
 
 using Norrovio.OntologyDesigner.Base;
 using Norrovio.OntologyDesigner.Base.Ontology;
-using Norrovio.OntologyDesigner.Base.Ontology.Serialization;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
 using Norrovio.OntologyDesigner.Common.Data;

@@ -53,12 +53,12 @@ namespace Norrovio.OntologyDesigner.Common.Editors
                 throw new ArgumentException("newRelation");
             }
             relation = newRelation as Relation;
-            // Only content classes of type Class are offered, sorted with
+            // Only content classes of type ContentClass are offered, sorted with
             // ContentClassInfo.Comparer. ToList builds the list once, so both proxies below share
             // the same instance.
             availableClasses = editorDispatcher
                 .GetContentClasses()
-                .Where(c => c.ClassType.Value == ContentClassTypes.Class)
+                .Where(c => c.ClassType.Value == ContentClassTypes.ContentClass)
                 .Select(c => new ContentClassInfo(c))
                 .OrderBy(c => c, ContentClassInfo.Comparer)
                 .ToList();

@@ -70,10 +70,11 @@ namespace Norrovio.OntologyDesigner.Common.Windows
             ObjectHelper.CheckNotNull(dialogAccess, "dialogAccess");
             this.dialogAccess = dialogAccess;
 
-            // Only Folder and Table are offered. All items start visible.
+            // Only ContentClass and InnerContentClass are offered, the two types that get a native
+            // base class on creation. All items start visible.
             availableClasses =
                 (
-                from ct in new[] { ContentClassTypes.Folder, ContentClassTypes.Table }
+                from ct in new[] { ContentClassTypes.ContentClass, ContentClassTypes.InnerContentClass }
                 select new DisplayItem<ContentClassTypes>
                 {
                     Data = ct,
