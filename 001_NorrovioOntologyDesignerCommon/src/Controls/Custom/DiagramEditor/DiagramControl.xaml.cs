@@ -1109,6 +1109,78 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 		}
 
 		/// <summary>
+		/// Draw the diagram: connections under the nodes, the nodes in key order, then the
+		/// connection being dragged with its hint. Metrics are validated here, and hit testing
+		/// reads the metrics of the last render.
+		/// </summary>
+		protected override void OnRender(DrawingContext context)
+		{
+			// A transparent background makes the whole area take mouse input, so empty space can
+			// be panned and clicked.
+			context.DrawRectangle(Brushes.Transparent, null, new Rect(this.RenderSize));
+
+			this.ValidateNodeMetrics();
+			this.ValidateConnectionMetrics();
+
+			context.PushTransform(this.geometry.WorldToClient);
+
+			foreach (ConnectionInfo connection in this.connections.Values)
+			{
+				ConnectionMetrics metrics = connection.Metrics as ConnectionMetrics;
+				if (metrics != null)
+				{
+					this.DrawConnection(context, metrics.P1, metrics.C1, metrics.C2, metrics.P2, new Pen(new SolidColorBrush(connection == this.selected ? SELECTED_CONNECTION_COLOR : CONNECTION_COLOR), 1));
+				}
+			}
+
+			foreach (NodeInfo node in this.nodes.Values)
+			{
+				if (node is ClassInfo)
+				{
+					ContentClassTypes type = ((ClassInfo)node).Node.Type;
+					this.RenderClass(((ClassInfo)node).Metrics, node == this.selected, type == ContentClassTypes.InnerContentClass || type == ContentClassTypes.InnerContentInterface, context);
+				}
+				else if (node is RelationInfo)
+				{
+					this.RenderRelation(((RelationInfo)node).Metrics, node == this.selected, context);
+				}
+			}
+
+			BaseCreateConnectionMouseData connectionData = this.mouseData as BaseCreateConnectionMouseData;
+			if (connectionData != null)
+			{
+				// The curve leaves the slot side that faces the mouse.
+				Boolean inverse = connectionData.MousePoint.X < connectionData.Metrics.LeftSlot.GetCenter().X;
+				Point start = (inverse ? connectionData.Metrics.LeftSlot : connectionData.Metrics.RightSlot).GetCenter();
+				Point c1, c2;
+				ConnectionMetrics.EvalControlPoints(inverse, start, connectionData.MousePoint, out c1, out c2);
+
+				Color color = connectionData.State == NewConnectionState.Valid ? VALID_CONNECTION_COLOR : connectionData.State == NewConnectionState.Invalid ? INVALID_CONNECTION_COLOR : CONNECTION_COLOR;
+				this.DrawConnection(context, start, c1, c2, connectionData.MousePoint, new Pen(new SolidColorBrush(color), 1));
+
+				if (!String.IsNullOrEmpty(connectionData.Hint))
+				{
+					FormattedText hintText = new FormattedText(connectionData.Hint, CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(DiagramControl.ClassMetrics.SLOT_FONT), DiagramControl.ClassMetrics.SLOT_FONT_SIZE, new SolidColorBrush(color));
+					context.DrawText(hintText, connectionData.MousePoint + new Vector(12, 12));
+				}
+			}
+
+			context.Pop();
+		}
+
+		private void DrawConnection(DrawingContext context, Point p1, Point c1, Point c2, Point p2, Pen pen)
+		{
+			StreamGeometry streamGeometry = new StreamGeometry();
+			using (StreamGeometryContext geometryContext = streamGeometry.Open())
+			{
+				geometryContext.BeginFigure(p1, false, false);
+				geometryContext.BezierTo(c1, c2, p2, true, true);
+			}
+
+			context.DrawGeometry(null, pen, streamGeometry);
+		}
+
+		/// <summary>
 		/// Recenter the view on size change.
 		/// </summary>
 		protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
