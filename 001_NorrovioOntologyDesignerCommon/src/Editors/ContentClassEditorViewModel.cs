@@ -172,6 +172,8 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
                     return c.ClassType.Value == ContentClassTypes.AbstractClass;
                 case ContentClassTypes.InnerContentInterface:
                     return c.ClassType.Value == ContentClassTypes.InnerContentInterface;
+                case ContentClassTypes.Interface:
+                    return c.ClassType.Value == ContentClassTypes.Interface;
                 default:
                     // An unhandled class type makes the constructor throw while building the base
                     // class list.
