@@ -1895,9 +1895,9 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
                 : base(parent, slotData)
             {
                 IPropertySlotData propertySlot = slotData as IPropertySlotData;
-                this.Many = propertySlot == null ||
-                    propertySlot.BaseClass == PropertyBaseClassTypes.ParentRelation ||
-                    propertySlot.BaseClass == PropertyBaseClassTypes.InnerContents;
+                this.Many = propertySlot == null || propertySlot.SlotAvailable &&
+                    (propertySlot.BaseClass == PropertyBaseClassTypes.ParentRelation ||
+                     propertySlot.BaseClass == PropertyBaseClassTypes.InnerContents);
             }
 
             /// <summary>

@@ -135,7 +135,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
         /// </summary>
         private void RescanConnections(Action<BaseSlotData, BaseSlotData> onConnection) {
             foreach (ClassData classData in items.OfType<ClassData>()) {
-                foreach (PropertySlotData slot in classData.Slots.OfType<PropertySlotData>()) {
+                foreach (PropertySlotData slot in classData.Slots.OfType<PropertySlotData>().Where(s => s.SlotAvailable)) {
                     Property property = slot.Property;
                     Definition definition = property.GetDefinition() as Definition;
                     switch (slot.BaseClass) {

@@ -20,15 +20,16 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
 
         /// <summary>
         /// Only the base classes whose settings hold links (class lists, inner contents and the
-        /// parent and child references) take connections. A property that the class does not hold
-        /// itself comes from an inherited class.
+        /// parent and child references) take connections; a property without a property class
+        /// takes none. A property that the class does not hold itself comes from an inherited
+        /// class.
         /// </summary>
         public PropertySlotData(ClassData parent, Property property, long uid)
             : base(parent, uid)
         {
             ObjectHelper.CheckNotNull(property, "property");
             this.property = property;
-            slotAvailable = new[] {
+            slotAvailable = property.PropertyClassGuid.Value != null && new[] {
                 PropertyBaseClassTypes.ParentRelation, PropertyBaseClassTypes.InnerContents,
                 PropertyBaseClassTypes.Parent, PropertyBaseClassTypes.Parents,
                 PropertyBaseClassTypes.Child, PropertyBaseClassTypes.Children
