@@ -2315,7 +2315,7 @@ namespace Norrovio.OntologyDesigner.Common
                 item.ClassName.Value = newClassData.Name;
                 // The table name is derived from the class name at creation.
                 item.TableName.Value = NameHelper.CamelCaseToSnakeCase(item.ClassName.Value, "", "");
-                // Root and Inner classes start by inheriting from a native base found by class
+                // Content and inner content classes start by inheriting from a native base found by class
                 // name. SingleOrDefault leaves it null when absent and throws if two native
                 // classes share that name.
                 if (item.ClassType.Value == ContentClassTypes.ContentClass)
