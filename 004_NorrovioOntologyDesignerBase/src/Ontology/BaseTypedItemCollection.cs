@@ -96,6 +96,11 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
             return true;
         }
 
+        public void RemoveAt(int index)
+        {
+            Remove(items[index]);
+        }
+
         public void Move(int oldIndex, int newIndex)
         {
             CheckUserChange();

@@ -124,7 +124,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies
             // Remove
             while (value < dataValue.EnumFlagEntries.Count)
             {
-                dataValue.EnumFlagEntries.Remove(dataValue.EnumFlagEntries[dataValue.EnumFlagEntries.Count - 1]);
+                dataValue.EnumFlagEntries.RemoveAt(dataValue.EnumFlagEntries.Count - 1);
             }
 
             // Add
