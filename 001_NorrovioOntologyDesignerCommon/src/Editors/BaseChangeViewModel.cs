@@ -3,9 +3,7 @@ using System.Windows.Input;
 using Norrovio.Utils.Helpers;
 using Norrovio.Utils.Wpf;
 using Norrovio.OntologyDesigner.Base.Ontology;
-using Norrovio.OntologyDesigner.Base.Persistence;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
-using Norrovio.OntologyDesigner.Specialized.Ontology.Changes;
 
 namespace Norrovio.OntologyDesigner.Common.Editors
 {
