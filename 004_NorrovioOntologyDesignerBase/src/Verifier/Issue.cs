@@ -20,10 +20,5 @@ namespace Norrovio.OntologyDesigner.Base.Verifier
         public string Message { get; private set; }
 
         public IssueLevels Level { get; private set; }
-
-        public override string ToString()
-        {
-            return "[" + this.Level + "] " + this.Message;
-        }
     }
 }
