@@ -522,16 +522,16 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 
 						switch (classData.Type)
 						{
-							case ContentClassTypes.Abstract:
+							case ContentClassTypes.AbstractClass:
 								icon = this.abstractClassImage;
 								break;
-							case ContentClassTypes.Class:
+							case ContentClassTypes.ContentClass:
 								icon = this.classImage;
 								break;
-							case ContentClassTypes.InnerClass:
+							case ContentClassTypes.InnerContentClass:
 								icon = this.innerClassImage;
 								break;
-							case ContentClassTypes.InnerInterface:
+							case ContentClassTypes.InnerContentInterface:
 								icon = this.innerInterfaceImage;
 								break;
 							case ContentClassTypes.Interface:
@@ -1106,6 +1106,78 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 					throw new InvalidOperationException("Internal error: unsupported diagram object!");
 				}
 			}
+		}
+
+		/// <summary>
+		/// Draw the diagram: connections under the nodes, the nodes in key order, then the
+		/// connection being dragged with its hint. Metrics are validated here, and hit testing
+		/// reads the metrics of the last render.
+		/// </summary>
+		protected override void OnRender(DrawingContext context)
+		{
+			// A transparent background makes the whole area take mouse input, so empty space can
+			// be panned and clicked.
+			context.DrawRectangle(Brushes.Transparent, null, new Rect(this.RenderSize));
+
+			this.ValidateNodeMetrics();
+			this.ValidateConnectionMetrics();
+
+			context.PushTransform(this.geometry.WorldToClient);
+
+			foreach (ConnectionInfo connection in this.connections.Values)
+			{
+				ConnectionMetrics metrics = connection.Metrics as ConnectionMetrics;
+				if (metrics != null)
+				{
+					this.DrawConnection(context, metrics.P1, metrics.C1, metrics.C2, metrics.P2, new Pen(new SolidColorBrush(connection == this.selected ? SELECTED_CONNECTION_COLOR : CONNECTION_COLOR), 1));
+				}
+			}
+
+			foreach (NodeInfo node in this.nodes.Values)
+			{
+				if (node is ClassInfo)
+				{
+					ContentClassTypes type = ((ClassInfo)node).Node.Type;
+					this.RenderClass(((ClassInfo)node).Metrics, node == this.selected, type == ContentClassTypes.InnerContentClass || type == ContentClassTypes.InnerContentInterface, context);
+				}
+				else if (node is RelationInfo)
+				{
+					this.RenderRelation(((RelationInfo)node).Metrics, node == this.selected, context);
+				}
+			}
+
+			BaseCreateConnectionMouseData connectionData = this.mouseData as BaseCreateConnectionMouseData;
+			if (connectionData != null)
+			{
+				// The curve leaves the slot side that faces the mouse.
+				Boolean inverse = connectionData.MousePoint.X < connectionData.Metrics.LeftSlot.GetCenter().X;
+				Point start = (inverse ? connectionData.Metrics.LeftSlot : connectionData.Metrics.RightSlot).GetCenter();
+				Point c1, c2;
+				ConnectionMetrics.EvalControlPoints(inverse, start, connectionData.MousePoint, out c1, out c2);
+
+				Color color = connectionData.State == NewConnectionState.Valid ? VALID_CONNECTION_COLOR : connectionData.State == NewConnectionState.Invalid ? INVALID_CONNECTION_COLOR : CONNECTION_COLOR;
+				this.DrawConnection(context, start, c1, c2, connectionData.MousePoint, new Pen(new SolidColorBrush(color), 1));
+
+				if (!String.IsNullOrEmpty(connectionData.Hint))
+				{
+					FormattedText hintText = new FormattedText(connectionData.Hint, CultureInfo.InvariantCulture, FlowDirection.LeftToRight, new Typeface(DiagramControl.ClassMetrics.SLOT_FONT), DiagramControl.ClassMetrics.SLOT_FONT_SIZE, new SolidColorBrush(color));
+					context.DrawText(hintText, connectionData.MousePoint + new Vector(12, 12));
+				}
+			}
+
+			context.Pop();
+		}
+
+		private void DrawConnection(DrawingContext context, Point p1, Point c1, Point c2, Point p2, Pen pen)
+		{
+			StreamGeometry streamGeometry = new StreamGeometry();
+			using (StreamGeometryContext geometryContext = streamGeometry.Open())
+			{
+				geometryContext.BeginFigure(p1, false, false);
+				geometryContext.BezierTo(c1, c2, p2, true, true);
+			}
+
+			context.DrawGeometry(null, pen, streamGeometry);
 		}
 
 		/// <summary>
@@ -1815,6 +1887,19 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 
         private partial class SlotMetrics : BaseSlotMetrics
         {
+            /// <summary>
+            /// Initialize slot metrics. A property slot whose setting holds a single relation takes
+            /// one connection; class, relation and class-list slots take many.
+            /// </summary>
+            public SlotMetrics(NodeMetrics parent, IBaseSlotData slotData)
+                : base(parent, slotData)
+            {
+                IPropertySlotData propertySlot = slotData as IPropertySlotData;
+                this.Many = propertySlot == null || propertySlot.SlotAvailable &&
+                    (propertySlot.BaseClass == PropertyBaseClassTypes.ParentRelation ||
+                     propertySlot.BaseClass == PropertyBaseClassTypes.InnerContents);
+            }
+
             /// <summary>
             /// Determine whether point is over one of the slots.
             /// </summary>		
@@ -2551,6 +2636,29 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 				this.p1 = p1rect.GetCenter();
                 this.p2 = p2rect.GetCenter();
                 ConnectionMetrics.EvalControlPoints(inverse, this.p1, this.p2, out this.c1, out this.c2);
+            }
+
+            /// <summary>
+            /// Determine whether the point lies within 3 units of the curve, which is followed in 32
+            /// straight pieces.
+            /// </summary>
+            public override Boolean IsMouseOver(Point point)
+            {
+                Maths.BezierSegment curve = new Maths.BezierSegment(this.p1, this.c1, this.c2, this.p2);
+                Point previous = this.p1;
+                for (Int32 i = 1; i <= 32; i++)
+                {
+                    Point next = curve.GetPoint(i / 32.0);
+                    Vector piece = next - previous;
+                    // The nearest point of the piece is the projection, kept between its ends.
+                    Double t = piece.LengthSquared > 0 ? Math.Max(0, Math.Min(1, Vector.Multiply(point - previous, piece) / piece.LengthSquared)) : 0;
+                    if ((previous + t * piece - point).Length <= 3)
+                    {
+                        return true;
+                    }
+                    previous = next;
+                }
+                return false;
             }
 
 			/// <summary>
