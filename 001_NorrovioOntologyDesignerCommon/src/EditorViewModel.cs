@@ -9,9 +9,7 @@ using Norrovio.OntologyDesigner.Base.Ontology;
 using Norrovio.OntologyDesigner.Base.Verifier;
 using Norrovio.OntologyDesigner.Common;
 using Norrovio.OntologyDesigner.Common.Common;
-using Norrovio.OntologyDesigner.Common.Converters;
 using Norrovio.OntologyDesigner.Common.Editors;
-using Norrovio.OntologyDesigner.Common.Editors.EditorAccessors;
 using Norrovio.OntologyDesigner.Common.Editors.Proxies;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Verifier;
@@ -32,12 +30,12 @@ using Norrovio.OntologyDesigner.Specialized.Scripts;
 using System.IO;
 using System.Diagnostics;
 using Norrovio.OntologyDesigner.Common.PythonAPI;
+using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy;
 using System.Reflection;
 using Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology;
 using Norrovio.OntologyDesigner.Specialized.Fixing;
 using Microsoft.Win32;
 using Norrovio.OntologyDesigner.Specialized.Settings;
-using ICSharpCode.AvalonEdit.Document;
 using Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers.Interfaces;
 using ObjectHelper = Norrovio.Utils.Helpers.ObjectHelper;
 
@@ -1018,7 +1016,7 @@ namespace Norrovio.OntologyDesigner.Common
             var issues = new OntologyVerifier(document.SettingsRepository).DefinitionRule.Verify(document.Definition, new DefinitionVerificationContext(document.Definition));
             // Only ERROR-level issues fail the check. Warnings and notices still count as
             // errorless.
-            return (issues.Any(i => i.Level == IssueLevels.ERROR) == false);
+            return (issues.Any(i => i.Level == IssueLevels.Error) == false);
         }
 
         #region Operations
@@ -1233,8 +1231,7 @@ namespace Norrovio.OntologyDesigner.Common
                         Specialized.Utils.ObjectHelper.For(refItem,
                             v => v,
                             v => !(v is BaseDefinition),
-                            v => v.GetParent(),
-                            v => !(v is BaseItemCollection))
+                            v => v.GetParent())
                         .Where(v => !(v is BaseItemCollection))
                         .Select(v => v.FriendlyName)
                         .Select(s => "<b>" + s + "</b>")
@@ -1243,7 +1240,7 @@ namespace Norrovio.OntologyDesigner.Common
 
                     // The path lists the owners of the referencing value, outermost first, with
                     // collection nodes left out and each name marked bold for the issue pane.
-                    issues.Add(new Issue(reference, String.Format("<p>Clear reference to deleted object. Path: {0}</p>", path), IssueLevels.ERROR));
+                    issues.Add(new Issue(reference, String.Format("<p>Clear reference to deleted object. Path: {0}</p>", path), IssueLevels.Error));
                 }
 
                 //insert the issues into the pane
@@ -1631,21 +1628,21 @@ namespace Norrovio.OntologyDesigner.Common
                 List<string> issueCounts = new List<string>();
 
                 //check errors
-                int count = issueProxies.Where(p => p.Level == IssueLevels.ERROR).Count();
+                int count = issueProxies.Where(p => p.Level == IssueLevels.Error).Count();
                 if (count > 0)
                 {
                     issueCounts.Add(String.Format("{0} error{1}", count, count == 1 ? "" : "s"));
                 }
 
                 //check warnings
-                count = issueProxies.Where(p => p.Level == IssueLevels.WARNING).Count();
+                count = issueProxies.Where(p => p.Level == IssueLevels.Warning).Count();
                 if (count > 0)
                 {
                     issueCounts.Add(String.Format("{0} warning{1}", count, count == 1 ? "" : "s"));
                 }
 
                 //check notices
-                count = issueProxies.Where(p => p.Level == IssueLevels.NOTICE).Count();
+                count = issueProxies.Where(p => p.Level == IssueLevels.Info).Count();
                 if (count > 0)
                 {
                     issueCounts.Add(String.Format("{0} notice{1}", count, count == 1 ? "" : "s"));
@@ -2321,13 +2318,13 @@ namespace Norrovio.OntologyDesigner.Common
                 // Root and Inner classes start by inheriting from a native base found by class
                 // name. SingleOrDefault leaves it null when absent and throws if two native
                 // classes share that name.
-                if (item.ClassType.Value == ContentClassTypes.Root)
+                if (item.ClassType.Value == ContentClassTypes.ContentClass)
                 {
                     item.InheritGuid.Value = document.NativeDefinition.ContentClasses
                         .Where(cl => cl.ClassName.Value == "HierarchicalContent").SingleOrDefault();
                 }
 
-                if (item.ClassType.Value == ContentClassTypes.Inner)
+                if (item.ClassType.Value == ContentClassTypes.InnerContentClass)
                 {
                     item.InheritGuid.Value = document.NativeDefinition.ContentClasses
                         .Where(cl => cl.ClassName.Value == "InnerContentBase").SingleOrDefault();
@@ -2445,9 +2442,8 @@ namespace Norrovio.OntologyDesigner.Common
         public EnumerationValue NewEnumerationValue(Enumeration enumeration)
         {
             // The next value is one above the current maximum, not the count: values 0, 1 and 5
-            // give 6. The enumeration must already hold a value, because Max throws on an empty
-            // one.
-            int newValue = enumeration.EnumerationValues.Max(e => e.Value.Value) + 1;
+            // give 6. An enumeration without values starts at 0.
+            int newValue = enumeration.EnumerationValues.Select(e => e.Value.Value).DefaultIfEmpty(-1).Max() + 1;
             return new EnumerationValue(false) { Value = { Value = newValue } };
         }
 
@@ -3353,7 +3349,7 @@ namespace Norrovio.OntologyDesigner.Common
                         {
                             Guid = cc.Guid.Value,
                             IsChange = false,
-                            IsInnerContent = (cc.ClassType.Value != ContentClassTypes.Root),
+                            IsInnerContent = (cc.ClassType.Value != ContentClassTypes.ContentClass),
                             ParentGuid = cc.InheritGuid.Value == null ? Guid.Empty : cc.InheritGuid.Value.Guid.Value,
                             PropertyPositions = cc.PropertyPositions.Value,
                             Name = cc.ClassName.Value,
@@ -3375,7 +3371,7 @@ namespace Norrovio.OntologyDesigner.Common
                         {
                            Guid = cc.Guid.Value,
                            IsChange = true,
-                           IsInnerContent = (cc.ChangedClass.Value.ClassType.Value != ContentClassTypes.Root),
+                           IsInnerContent = (cc.ChangedClass.Value.ClassType.Value != ContentClassTypes.ContentClass),
                            ParentGuid = cc.ChangedClass.Value.InheritGuid.Value == null ? Guid.Empty : cc.ChangedClass.Value.InheritGuid.Value.Guid.Value,
                            PropertyPositions = cc.ChangedClass.Value.PropertyPositions.Value,
                            Name = cc.ChangedClass.Value.ClassName.Value,
