@@ -215,7 +215,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
                     foreach (var change in removedChanges) contentClass.InheritedPropertyChanges.Remove(change);
                 }
                 else {
-                    OnPropertyChanged("SetInheritGuid");
+                    OnPropertyChanged("InheritGuid");
                     return;
                 }
 
@@ -225,7 +225,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
             // list is read from the current InheritGuid chain.
             contentClass.InheritGuid.Value = value.ContentClass;
 
-            OnPropertyChanged("SetInheritGuid");
+            OnPropertyChanged("InheritGuid");
 
             LoadPropertiesProxy();
 
