@@ -454,7 +454,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
             get { return contentClass.ClassType.Value; }
             set {
                 contentClass.ClassType.Value = value;
-                OnPropertyChanged("ClassType");
+                OnPropertyChanged("Type");
                 ContentClassTypeChanged();
             }
         }
