@@ -131,7 +131,7 @@ namespace Norrovio.OntologyDesigner.Common.Windows
 				// Without this, bound buttons keep the enabled state from before the selection
 				// changed.
 				okCommand.NotifyCanExecuteChanged();
-                OnPropertyChanged("SelectedClassType");
+                OnPropertyChanged("SelectedBaseClassType");
             }
         }
 
