@@ -3349,7 +3349,7 @@ namespace Norrovio.OntologyDesigner.Common
                         {
                             Guid = cc.Guid.Value,
                             IsChange = false,
-                            IsInnerContent = (cc.ClassType.Value != ContentClassTypes.ContentClass),
+                            IsInnerContent = (cc.ClassType.Value == ContentClassTypes.InnerContentClass || cc.ClassType.Value == ContentClassTypes.InnerContentInterface),
                             ParentGuid = cc.InheritGuid.Value == null ? Guid.Empty : cc.InheritGuid.Value.Guid.Value,
                             PropertyPositions = cc.PropertyPositions.Value,
                             Name = cc.ClassName.Value,
@@ -3371,7 +3371,7 @@ namespace Norrovio.OntologyDesigner.Common
                         {
                            Guid = cc.Guid.Value,
                            IsChange = true,
-                           IsInnerContent = (cc.ChangedClass.Value.ClassType.Value != ContentClassTypes.ContentClass),
+                           IsInnerContent = (cc.ChangedClass.Value.ClassType.Value == ContentClassTypes.InnerContentClass || cc.ChangedClass.Value.ClassType.Value == ContentClassTypes.InnerContentInterface),
                            ParentGuid = cc.ChangedClass.Value.InheritGuid.Value == null ? Guid.Empty : cc.ChangedClass.Value.InheritGuid.Value.Guid.Value,
                            PropertyPositions = cc.ChangedClass.Value.PropertyPositions.Value,
                            Name = cc.ChangedClass.Value.ClassName.Value,
