@@ -2832,7 +2832,9 @@ namespace Norrovio.OntologyDesigner.Common
         /// <param name="newIndex">Item of the item after move.</param>
         public void NotifyTreeStructureItemMoved(BaseObject parent, int oldIndex, int newIndex)
         {
-            if (root != null)
+            // In the hierarchy layout a class item holds its subclasses, not its properties, so
+            // there is nothing to move.
+            if (root != null && treeDisplayKind != TreeDisplayKinds.ByInheritance)
             {
                 StructureTreeBaseItem parentItem = root.FindItem(parent);
                 if (parentItem != null)
