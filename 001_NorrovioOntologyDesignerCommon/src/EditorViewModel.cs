@@ -2832,7 +2832,9 @@ namespace Norrovio.OntologyDesigner.Common
         /// <param name="newIndex">Item of the item after move.</param>
         public void NotifyTreeStructureItemMoved(BaseObject parent, int oldIndex, int newIndex)
         {
-            if (root != null)
+            // In the hierarchy layout a class item holds its subclasses, not its properties, so
+            // there is nothing to move.
+            if (root != null && treeDisplayKind != TreeDisplayKinds.ByInheritance)
             {
                 StructureTreeBaseItem parentItem = root.FindItem(parent);
                 if (parentItem != null)
@@ -3349,7 +3351,7 @@ namespace Norrovio.OntologyDesigner.Common
                         {
                             Guid = cc.Guid.Value,
                             IsChange = false,
-                            IsInnerContent = (cc.ClassType.Value != ContentClassTypes.ContentClass),
+                            IsInnerContent = (cc.ClassType.Value == ContentClassTypes.InnerContentClass || cc.ClassType.Value == ContentClassTypes.InnerContentInterface),
                             ParentGuid = cc.InheritGuid.Value == null ? Guid.Empty : cc.InheritGuid.Value.Guid.Value,
                             PropertyPositions = cc.PropertyPositions.Value,
                             Name = cc.ClassName.Value,
@@ -3371,7 +3373,7 @@ namespace Norrovio.OntologyDesigner.Common
                         {
                            Guid = cc.Guid.Value,
                            IsChange = true,
-                           IsInnerContent = (cc.ChangedClass.Value.ClassType.Value != ContentClassTypes.ContentClass),
+                           IsInnerContent = (cc.ChangedClass.Value.ClassType.Value == ContentClassTypes.InnerContentClass || cc.ChangedClass.Value.ClassType.Value == ContentClassTypes.InnerContentInterface),
                            ParentGuid = cc.ChangedClass.Value.InheritGuid.Value == null ? Guid.Empty : cc.ChangedClass.Value.InheritGuid.Value.Guid.Value,
                            PropertyPositions = cc.ChangedClass.Value.PropertyPositions.Value,
                            Name = cc.ChangedClass.Value.ClassName.Value,
