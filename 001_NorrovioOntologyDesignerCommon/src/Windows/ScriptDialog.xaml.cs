@@ -164,7 +164,7 @@ namespace Norrovio.OntologyDesigner.Common.Windows
                 selectedScriptType = value;
 				// Re-evaluates CanConfirm so the OK button follows the selection.
 				okCommand.NotifyCanExecuteChanged();
-				OnPropertyChanged("SelectedClassType");
+				OnPropertyChanged("SelectedScriptType");
 			}
 		}
 
