@@ -7,6 +7,5 @@ namespace Norrovio.OntologyDesigner.Common.VSTheme
     public static class VsBrushes
     {
         public static string WindowKey { get { return "VsBrush.Window"; } }
-        public static string WindowTextKey { get { return "VsBrush.WindowText"; } }
     }
 }

@@ -7,6 +7,5 @@ namespace Norrovio.OntologyDesigner.Common.VSTheme
     public static class VsColors
     {
         public static string WindowKey { get { return "VsColor.Window"; } }
-        public static string WindowTextKey { get { return "VsColor.WindowText"; } }
     }
 }
