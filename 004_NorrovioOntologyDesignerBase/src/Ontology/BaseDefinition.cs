@@ -62,9 +62,7 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
         {
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.AppendChild(xmlDoc.CreateXmlDeclaration("1.0", "utf-8", null));
-            XmlElement root = xmlDoc.CreateElement(XmlName);
-            xmlDoc.AppendChild(root);
-            SaveContent(xmlDoc, root);
+            xmlDoc.AppendChild(SaveToElement(xmlDoc));
             XmlWriterSettings settings = new XmlWriterSettings { Indent = true, Encoding = new UTF8Encoding(false) };
             using (XmlWriter writer = XmlWriter.Create(path, settings))
             {

@@ -1,3 +1,5 @@
+using System.Xml;
+
 namespace Norrovio.OntologyDesigner.Base.Ontology
 {
     /// <summary>
@@ -7,5 +9,15 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
     public abstract class BaseItem : BaseValueItemContainer
     {
         public string XmlName { get; protected set; }
+
+        /// <summary>
+        /// A new element named by XmlName holding what SaveContent writes.
+        /// </summary>
+        internal XmlElement SaveToElement(XmlDocument xmlDoc)
+        {
+            XmlElement element = xmlDoc.CreateElement(XmlName);
+            SaveContent(xmlDoc, element);
+            return element;
+        }
     }
 }

@@ -210,9 +210,7 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
             base.SaveContent(xmlDoc, node);
             foreach (T item in items)
             {
-                XmlElement child = xmlDoc.CreateElement(item.XmlName);
-                node.AppendChild(child);
-                item.SaveContent(xmlDoc, child);
+                node.AppendChild(item.SaveToElement(xmlDoc));
             }
         }
 

@@ -80,9 +80,7 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
             }
             foreach (BaseItem subItem in subItems)
             {
-                XmlElement child = xmlDoc.CreateElement(subItem.XmlName);
-                node.AppendChild(child);
-                subItem.SaveContent(xmlDoc, child);
+                node.AppendChild(subItem.SaveToElement(xmlDoc));
             }
         }
 

@@ -113,9 +113,8 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
             this.index = index;
             BaseCollectionItem item = collection.ItemAt(index);
             XmlDocument xmlDoc = new XmlDocument();
-            snapshot = xmlDoc.CreateElement(item.XmlName);
+            snapshot = item.SaveToElement(xmlDoc);
             xmlDoc.AppendChild(snapshot);
-            item.SaveContent(xmlDoc, snapshot);
         }
 
         internal override UndoContext Undo(BaseDefinition definition)
