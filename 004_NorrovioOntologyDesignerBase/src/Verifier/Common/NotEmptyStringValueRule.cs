@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Norrovio.OntologyDesigner.Base.Ontology;
 
 namespace Norrovio.OntologyDesigner.Base.Verifier.Common
@@ -7,37 +6,16 @@ namespace Norrovio.OntologyDesigner.Base.Verifier.Common
     /// <summary>
     /// Reports the extracted string value when it is unset, empty or only white space.
     /// </summary>
-    public class NotEmptyStringValueRule<T> : BaseRule<T> where T : BaseObject
+    public class NotEmptyStringValueRule<T> : BaseValueRule<T, string> where T : BaseObject
     {
-        private readonly Func<T, BaseTypedValue<string>> valueExtractor;
-
-        private readonly string message;
-
-        private readonly IssueLevels level;
-
         public NotEmptyStringValueRule(Func<T, BaseTypedValue<string>> valueExtractor, string message, IssueLevels level = IssueLevels.Error)
+            : base(valueExtractor, message, level)
         {
-            if (valueExtractor == null)
-            {
-                throw new ArgumentNullException("valueExtractor");
-            }
-
-            this.valueExtractor = valueExtractor;
-            this.message = message;
-            this.level = level;
         }
 
-        public override List<Issue> Verify(T instance, VerificationContext context)
+        protected override bool IsFaulty(T instance, BaseTypedValue<string> value)
         {
-            List<Issue> issues = new List<Issue>();
-            BaseTypedValue<string> value = this.valueExtractor(instance);
-
-            if (string.IsNullOrWhiteSpace(value.Value))
-            {
-                issues.Add(new Issue(value, this.message, this.level));
-            }
-
-            return issues;
+            return string.IsNullOrWhiteSpace(value.Value);
         }
     }
 }

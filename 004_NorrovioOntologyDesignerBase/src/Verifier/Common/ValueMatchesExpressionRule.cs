@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Norrovio.OntologyDesigner.Base.Ontology;
 
@@ -9,40 +8,19 @@ namespace Norrovio.OntologyDesigner.Base.Verifier.Common
     /// Reports the extracted string value when it does not match the regular expression; an unset
     /// value counts as an empty string.
     /// </summary>
-    public class ValueMatchesExpressionRule<T> : BaseRule<T> where T : BaseObject
+    public class ValueMatchesExpressionRule<T> : BaseValueRule<T, string> where T : BaseObject
     {
-        private readonly Func<T, BaseTypedValue<string>> valueExtractor;
-
         private readonly Regex expression;
 
-        private readonly string message;
-
-        private readonly IssueLevels level;
-
         public ValueMatchesExpressionRule(Func<T, BaseTypedValue<string>> valueExtractor, string expression, string message, IssueLevels level = IssueLevels.Error)
+            : base(valueExtractor, message, level)
         {
-            if (valueExtractor == null)
-            {
-                throw new ArgumentNullException("valueExtractor");
-            }
-
-            this.valueExtractor = valueExtractor;
             this.expression = new Regex(expression);
-            this.message = message;
-            this.level = level;
         }
 
-        public override List<Issue> Verify(T instance, VerificationContext context)
+        protected override bool IsFaulty(T instance, BaseTypedValue<string> value)
         {
-            List<Issue> issues = new List<Issue>();
-            BaseTypedValue<string> value = this.valueExtractor(instance);
-
-            if (!this.expression.IsMatch(value.Value ?? string.Empty))
-            {
-                issues.Add(new Issue(value, this.message, this.level));
-            }
-
-            return issues;
+            return !this.expression.IsMatch(value.Value ?? string.Empty);
         }
     }
 }
