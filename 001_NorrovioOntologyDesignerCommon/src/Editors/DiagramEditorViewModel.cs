@@ -38,21 +38,14 @@ namespace Norrovio.OntologyDesigner.Common.Editors
             {
                 foreach (Property property in contentClass.Properties)
                 {
-                    Definition definition = property.GetDefinition() as Definition;
-                    ContentClassReferencesSetting classes = SettingsHelper.GetPropertySetting(property.Settings, definition, "ContentClasses") as ContentClassReferencesSetting;
-                    InnerContentClassReferencesSetting innerClasses = SettingsHelper.GetPropertySetting(property.Settings, definition, "InnerContentClasses") as InnerContentClassReferencesSetting;
-                    RelationReferenceSetting relation = SettingsHelper.GetPropertySetting(property.Settings, definition, "Relation") as RelationReferenceSetting;
-
-                    List<BaseObject> targets = new List<BaseObject>();
-                    if (classes != null) { targets.AddRange(classes.Classes.Select(r => r.ReferencedClass.Value)); }
-                    if (innerClasses != null) { targets.AddRange(innerClasses.Classes.Select(r => r.ReferencedClass.Value)); }
-                    if (relation != null) { targets.Add(relation.Value.Value); }
+                    List<BaseObject> targets = new[] { "ContentClasses", "InnerContentClasses", "Relation" }
+                        .SelectMany(key => SettingsHelper.GetLinkedObjects(property, key)).ToList();
 
                     if (contentClass == args.Object) { related.AddRange(targets); }
                     else if (targets.Contains(args.Object)) { related.Add(contentClass); }
                 }
             }
-            return related.Where(o => o != null && o != args.Object).Distinct().ToList();
+            return related.Where(o => o != args.Object).Distinct().ToList();
         }
 
         internal void AddToDiagram(BaseObject selectedData)

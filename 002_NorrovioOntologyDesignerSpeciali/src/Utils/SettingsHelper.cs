@@ -125,6 +125,24 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
 			return null;
 		}
 
+		/// <summary>
+		/// The classes or the relation that the property's setting of that key names ("ContentClasses",
+		/// "InnerContentClasses" or "Relation"); references that are not set are left out.
+		/// </summary>
+		public static IEnumerable<BaseObject> GetLinkedObjects(Property property, string key)
+		{
+			BaseSetting setting = GetPropertySetting(property.Settings, property.GetDefinition() as Definition, key);
+			ContentClassReferenceCollection classes = setting is ContentClassReferencesSetting
+				? ((ContentClassReferencesSetting)setting).Classes
+				: setting is InnerContentClassReferencesSetting ? ((InnerContentClassReferencesSetting)setting).Classes : null;
+			if (classes != null)
+			{
+				return classes.Select(reference => reference.ReferencedClass.Value).Where(linked => linked != null).ToList();
+			}
+			RelationReferenceSetting relation = setting as RelationReferenceSetting;
+			return relation != null && relation.Value.Value != null ? new BaseObject[] { relation.Value.Value } : new BaseObject[0];
+		}
+
 		public static BaseSetting GetPropertyGroupSetting(Ontology.Settings settings, Definition definition, string key)
 		{
 			return settings.Where(s => s.Key.Value == key).FirstOrDefault();

@@ -136,38 +136,28 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
         private void RescanConnections(Action<BaseSlotData, BaseSlotData> onConnection) {
             foreach (ClassData classData in items.OfType<ClassData>()) {
                 foreach (PropertySlotData slot in classData.Slots.OfType<PropertySlotData>().Where(s => s.SlotAvailable)) {
-                    Property property = slot.Property;
-                    Definition definition = property.GetDefinition() as Definition;
                     switch (slot.BaseClass) {
                         case PropertyBaseClassTypes.ParentRelation:
-                        case PropertyBaseClassTypes.InnerContents: {
-                            BaseSetting setting = SettingsHelper.GetPropertySetting(property.Settings, definition,
-                                slot.BaseClass == PropertyBaseClassTypes.ParentRelation ? "ContentClasses" : "InnerContentClasses");
-                            ContentClassReferenceCollection classes = setting is ContentClassReferencesSetting
-                                ? ((ContentClassReferencesSetting)setting).Classes
-                                : setting is InnerContentClassReferencesSetting ? ((InnerContentClassReferencesSetting)setting).Classes : null;
-                            if (classes == null)
-                                break;
-                            foreach (ContentClassReference reference in classes) {
-                                ClassData target = GetDataFor(reference.ReferencedClass.Value);
+                        case PropertyBaseClassTypes.InnerContents:
+                            foreach (ContentClass linked in SettingsHelper.GetLinkedObjects(slot.Property,
+                                slot.BaseClass == PropertyBaseClassTypes.ParentRelation ? "ContentClasses" : "InnerContentClasses").OfType<ContentClass>()) {
+                                ClassData target = GetDataFor(linked);
                                 if (target != null)
                                     onConnection(slot, target.GetSlot());
                             }
                             break;
-                        }
                         case PropertyBaseClassTypes.Parent:
                         case PropertyBaseClassTypes.Parents:
                         case PropertyBaseClassTypes.Child:
-                        case PropertyBaseClassTypes.Children: {
-                            RelationReferenceSetting setting =
-                                SettingsHelper.GetPropertySetting(property.Settings, definition, "Relation") as RelationReferenceSetting;
-                            RelationData target = setting == null || setting.Value.Value == null ? null : GetDataFor(setting.Value.Value);
-                            if (target != null)
-                                onConnection(slot, slot.BaseClass == PropertyBaseClassTypes.Parent || slot.BaseClass == PropertyBaseClassTypes.Parents
-                                                       ? target.GetParentsSlot()
-                                                       : target.GetChildrenSlot());
+                        case PropertyBaseClassTypes.Children:
+                            foreach (Relation linked in SettingsHelper.GetLinkedObjects(slot.Property, "Relation").OfType<Relation>()) {
+                                RelationData target = GetDataFor(linked);
+                                if (target != null)
+                                    onConnection(slot, slot.BaseClass == PropertyBaseClassTypes.Parent || slot.BaseClass == PropertyBaseClassTypes.Parents
+                                                           ? target.GetParentsSlot()
+                                                           : target.GetChildrenSlot());
+                            }
                             break;
-                        }
                     }
                 }
             }
