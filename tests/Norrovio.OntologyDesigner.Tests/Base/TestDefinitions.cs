@@ -84,11 +84,18 @@ namespace Norrovio.OntologyDesigner.Tests.Base
         }
 
         /// <summary>
-        /// Runs the resolvers in the order given, locals alone and globals over every definition.
+        /// Runs the resolvers over the native definition, the template and the document.
         /// </summary>
         public void Resolve(IEnumerable<object> resolvers)
         {
-            var all = new[] { Template, Document, Native };
+            Resolve(resolvers, Template, Document, Native);
+        }
+
+        /// <summary>
+        /// Runs the resolvers in the order given, locals alone and globals over the definitions.
+        /// </summary>
+        public static void Resolve(IEnumerable<object> resolvers, params Definition[] all)
+        {
             foreach (var resolver in resolvers)
             {
                 if (resolver is ILocalResolver)

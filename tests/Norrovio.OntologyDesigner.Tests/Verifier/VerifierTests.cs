@@ -7,9 +7,9 @@ using Norrovio.OntologyDesigner.Base.Ontology.Interfaces;
 using Norrovio.OntologyDesigner.Base.Verifier;
 using Norrovio.OntologyDesigner.Specialized.Fixing;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
-using Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers.Interfaces;
 using Norrovio.OntologyDesigner.Specialized.Settings;
 using Norrovio.OntologyDesigner.Specialized.Verifier;
+using Norrovio.OntologyDesigner.Tests.Base;
 using Xunit;
 
 namespace Norrovio.OntologyDesigner.Tests.Verifier
@@ -58,17 +58,7 @@ namespace Norrovio.OntologyDesigner.Tests.Verifier
                 "<ClassName>CheckBox</ClassName><Name>CheckBox</Name><Namespace>Test</Namespace></PropertyClass></PropertyClasses>" +
                 body + "</Definition>"));
             // References are resolved as the document does it after loading.
-            foreach (BaseResolver resolver in loadResult.Resolvers)
-            {
-                if (resolver is ILocalResolver)
-                {
-                    (resolver as ILocalResolver).Resolve();
-                }
-                else
-                {
-                    (resolver as IGlobalResolver).Resolve(definition);
-                }
-            }
+            TestDefinitions.Resolve(loadResult.Resolvers, definition);
             return definition;
         }
 
