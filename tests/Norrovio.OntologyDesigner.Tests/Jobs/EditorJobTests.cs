@@ -187,6 +187,8 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
             var layout = (StringSettingProxy)settings.Single(s => s.Key == "Layout");
             Assert.Equal(new[] { "Breaking", "wide" }, new[] { caption.Value, layout.Value });
             Assert.False(caption.IsEdited);
+            Assert.False(layout.IsReadOnly);
+            Assert.All(ClassSettings(document.NativeDefinition.ContentClasses.Single()), s => Assert.True(s.IsReadOnly));
 
             layout.IsEdited = true;
             layout.Value = "narrow";

@@ -48,13 +48,13 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
                 PropertyChanged.Invoke(this, new PropertyChangedEventArgs(name));
         }
 
-        public BaseSettingProxy(ISettingsProxyAccess access, string key, bool isReadOnly, string title, string description, string link)
+        public BaseSettingProxy(ISettingsProxyAccess access, string key, bool isEditable, string title, string description, string link)
         {
             // Only access is required; the other arguments may be null.
             ObjectHelper.CheckNotNull(access, "access");
 
             this.key = key;
-            this.isReadOnly = isReadOnly;
+            this.isReadOnly = !isEditable;
             this.title = title;
             this.description = description;
             this.link = link;
