@@ -142,11 +142,11 @@ namespace Norrovio.OntologyDesigner.Common.Editors
         {
             get
             {
-                return change.ChangedClass.Value.IconSVG.Value;
+                return change.IconSVG.Value;
             }
             set
             {
-                change.ChangedClass.Value.IconSVG.Value = value;
+                change.IconSVG.Value = value;
                 OnPropertyChanged("IconSVG");
             }
         }
