@@ -2626,6 +2626,9 @@ namespace Norrovio.OntologyDesigner.Common
                                     root.RefreshChildren();
                                 }
 
+                                // The parent may be hidden by the filter (native items hidden),
+                                // which hides the new class too until the filter shows the path.
+                                StructureTreeFilter.Apply(this.root, new StructureTreeFilterInfo(structureFilterText, showNativeClasses, showTemplateClasses));
                             }
                             break;
                         case TreeDisplayKinds.ByNamespace:
