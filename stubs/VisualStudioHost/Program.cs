@@ -4,6 +4,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using Norrovio.OntologyDesigner.Common;
 
@@ -53,10 +55,23 @@ namespace VisualStudioHost
             var title = "Ontology Designer - " + Path.GetFileName(documentPath);
             var window = new Window { Title = title, Content = editor, Width = 1200, Height = 800 };
 
+            // The editor's text boxes write their value on losing focus; the one holding focus
+            // writes it now, so that saving and the question on closing see the typed value.
+            Action commitFocusedEdit = () =>
+            {
+                var box = Keyboard.FocusedElement as TextBox;
+                var binding = box == null ? null : BindingOperations.GetBindingExpression(box, TextBox.TextProperty);
+                if (binding != null)
+                {
+                    binding.UpdateSource();
+                }
+            };
+
             window.PreviewKeyDown += (sender, e) =>
             {
                 if (document != null && e.Key == Key.S && Keyboard.Modifiers == ModifierKeys.Control)
                 {
+                    commitFocusedEdit();
                     document.Save();
                     e.Handled = true;
                 }
@@ -64,6 +79,7 @@ namespace VisualStudioHost
 
             window.Closing += (sender, e) =>
             {
+                commitFocusedEdit();
                 if (document == null || !editor.Changed)
                 {
                     return;
@@ -87,6 +103,14 @@ namespace VisualStudioHost
                     editor.SetDocument(null);
                     document.Dispose();
                 }
+            };
+
+            // As the IDE does, an exception that escapes a command or a handler of the editor is
+            // reported and the editor stays open.
+            application.DispatcherUnhandledException += (sender, e) =>
+            {
+                MessageBox.Show(window, e.Exception.Message, title, MessageBoxButton.OK, MessageBoxImage.Error);
+                e.Handled = true;
             };
 
             return application.Run(window);
