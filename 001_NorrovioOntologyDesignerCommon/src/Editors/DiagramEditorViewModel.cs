@@ -16,6 +16,9 @@ using Norrovio.OntologyDesigner.Specialized.Utils;
 
 namespace Norrovio.OntologyDesigner.Common.Editors
 {
+    // The collection type, not the namespace Norrovio.OntologyDesigner.Common.Properties.
+    using Properties = Norrovio.OntologyDesigner.Specialized.Ontology.Properties;
+
     public partial class DiagramEditorViewModel : BaseViewModel
     {        
         private Diagram diagram;

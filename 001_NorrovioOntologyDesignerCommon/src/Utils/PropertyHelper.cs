@@ -2,6 +2,9 @@ using System;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.Utils {
+    // The collection type, not the namespace Norrovio.OntologyDesigner.Common.Properties.
+    using Properties = Norrovio.OntologyDesigner.Specialized.Ontology.Properties;
+
     public static class PropertyHelper {
         /// <summary>
         /// Walks from the property to its Properties collection and then to the owning

@@ -5,6 +5,9 @@ using Norrovio.OntologyDesigner.Specialized.Utils;
 
 namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 {
+	// The collection type, not the namespace Norrovio.OntologyDesigner.Common.Properties.
+	using Properties = Norrovio.OntologyDesigner.Specialized.Ontology.Properties;
+
     /// <summary>
     /// Proxy for a built-in property. Globalization and LoadByDefault come from the user's recorded
     /// change when one exists, and from the built-in definition otherwise.

@@ -5,6 +5,9 @@ using Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 {
+    // The collection type, not the namespace Norrovio.OntologyDesigner.Common.Properties.
+    using Properties = Norrovio.OntologyDesigner.Specialized.Ontology.Properties;
+
     /// <summary>
     /// Script view of a property collection, with lookup by index, code name or Guid.
     /// </summary>
