@@ -1150,6 +1150,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
 
                 ContentClassDiagramItem item = new ContentClassDiagramItem(false);
                 item.ObjectGuid.Value = @class.Guid.Value;
+                item.Position.Value = placement;
                 diagram.Items.Add(item);
             }
             else if (selectedData is Relation) {
@@ -1161,6 +1162,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
 
                 RelationDiagramItem item = new RelationDiagramItem(false);
                 item.ObjectGuid.Value = relation.Guid.Value;
+                item.Position.Value = placement;
                 diagram.Items.Add(item);
             } else
                 throw new InvalidOperationException("Internal error: unsupported diagram item!");
