@@ -156,7 +156,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.SubEditors
         /// </summary>
         private void HandleListDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            if (Model.RequestOpenItem.CanExecute(null))
+            if (Model != null && Model.RequestOpenItem.CanExecute(null))
                 Model.RequestOpenItem.Execute(null);
         }
 
