@@ -38,9 +38,9 @@ namespace Norrovio.OntologyDesigner.Common.Controls.SubEditors
                 obj => DoAddKey());
 
             // selectedKeyValue is read when the command runs, not when it is built. With nothing
-            // selected, DoRemoveKey gets null and CheckNotNull rejects it.
+            // selected, the command does nothing.
             RemoveKeyCommand = new SimpleCommand(
-                obj => DoRemoveKey(selectedKeyValue));
+                obj => { if (selectedKeyValue != null) DoRemoveKey(selectedKeyValue); });
         }
 
         #endregion
