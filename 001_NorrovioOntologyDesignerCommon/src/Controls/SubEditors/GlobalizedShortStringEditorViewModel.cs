@@ -55,8 +55,12 @@ namespace Norrovio.OntologyDesigner.Common.Controls.SubEditors {
 
 			AddStringCommand = new SimpleCommand(obj => DoAddString());
 			// The selection is read when the command runs, not when it is created, and may be null
-			// at that point; DoRemoveString checks it before removing.
-			RemoveStringCommand = new SimpleCommand(obj => DoRemoveString(selectedString));
+			// at that point; nothing is removed when it is null.
+			RemoveStringCommand = new SimpleCommand(obj => {
+				if(selectedString != null) {
+					DoRemoveString(selectedString);
+				}
+			});
 		}
 
 		/// <summary>
