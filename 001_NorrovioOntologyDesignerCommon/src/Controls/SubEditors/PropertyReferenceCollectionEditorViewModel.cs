@@ -67,7 +67,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls.SubEditors {
 			this.data = data;
 
 			AddProperty = new SimpleCommand(obj => DoAddProperty());
-			RemoveProperty = new SimpleCommand(obj => DoRemoveProperty());
+			RemoveProperty = new SimpleCommand(obj => { if(selectedReference != null) DoRemoveProperty(); });
 		}
 
 		public PropertyReferenceCollectionProxy Properties {
