@@ -148,10 +148,21 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
             if (String.IsNullOrEmpty(icon)) return null;
 
             // The icon is stored as Base64-encoded image bytes; SetIcon writes it as PNG.
-            var bitmap = (Bitmap)Image.FromStream(new MemoryStream(Convert.FromBase64String(icon)));
-            return Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            using (var stream = new MemoryStream(Convert.FromBase64String(icon)))
+            using (var bitmap = (Bitmap)Image.FromStream(stream)) {
+                var hBitmap = bitmap.GetHbitmap();
+                try {
+                    return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                }
+                finally {
+                    DeleteObject(hBitmap);
+                }
+            }
 
         }
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         private bool IsAvailableBaseClass(Specialized.Ontology.ContentClass c) {
 
