@@ -29,8 +29,8 @@ namespace Norrovio.OntologyDesigner.Common.Editors
         /// </summary>
         private void PropertyGroupTypeChanged()
         {
-            settingsProxy.AvailableSettings = settingsProvider.GetInfos(propertyGroup.Type.Value);
-            runtimeSettingsProxy.AvailableSettings = runtimeSettingsProvider.GetInfos(propertyGroup.Type.Value);
+            settingsProxy.AvailableSettings = settingsProvider == null ? new List<BaseSettingInfo>() : settingsProvider.GetInfos(propertyGroup.Type.Value);
+            runtimeSettingsProxy.AvailableSettings = runtimeSettingsProvider == null ? new List<BaseSettingInfo>() : runtimeSettingsProvider.GetInfos(propertyGroup.Type.Value);
         }
 
         public PropertyGroupEditorViewModel(object newPropertyGroup, IEditorDispatcher dispatcher)
