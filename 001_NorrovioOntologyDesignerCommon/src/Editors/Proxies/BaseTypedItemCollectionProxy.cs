@@ -140,7 +140,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies
             {
                 throw new IndexOutOfRangeException("oldIndex");
             }
-            if(newIndex < 0 || newIndex > proxyItems.Count)
+            if(newIndex < 0 || newIndex >= proxyItems.Count)
             {
                 throw new IndexOutOfRangeException("newIndex");
             }
