@@ -111,8 +111,8 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies
         /// <summary>
         /// Shrinking drops slots from the end. Growing numbers the new slots one past the highest
         /// existing "Slot_N" suffix, so slots Slot_0 and Slot_3 lead to a new Slot_4. Other
-        /// suffixes are ignored, but if every existing suffix is non-matching, Max on the empty
-        /// sequence throws.
+        /// suffixes are ignored, and if every existing suffix is non-matching, numbering starts
+        /// at Slot_0.
         /// </summary>
         private void SetSlotCount(int value)
         {
@@ -136,6 +136,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies
                                              .Select(e => e.Suffix.Value)
                                              .Where(n => Regex.IsMatch(n, @"^Slot_[0-9]+$"))
                                              .Select(n => Convert.ToInt32(n.Substring(5)))
+                                             .DefaultIfEmpty(-1)
                                              .Max() + 1;
 
                 // Add each missing slot with indices
