@@ -74,10 +74,9 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
             get { return Setting != null ? this.availableClasses.Where(c => c.ContentClass == (Setting as ContentClassReferenceSetting).Value.Value).FirstOrDefault() : this.GetDefaultValue(); }
             set
             {
-                // A null value would throw here, because its ContentClass is read before any
-                // check.
+                // A null value clears the reference to no class.
                 if (Setting != null)
-                    (Setting as ContentClassReferenceSetting).Value.Value = value.ContentClass;
+                    (Setting as ContentClassReferenceSetting).Value.Value = value != null ? value.ContentClass : null;
                 else
                     throw new InvalidOperationException("Attempt to set value when setting is not set!");
             }
