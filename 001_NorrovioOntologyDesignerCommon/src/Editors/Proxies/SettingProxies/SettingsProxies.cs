@@ -677,7 +677,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
             // Returns the first setting on the changed property whose key matches the sender, and
             // the type is not checked here; each proxy's GetDefaultValue discards a setting of the
             // wrong type and falls back to its own default.
-            BaseSetting setting = Enumerable.FirstOrDefault<BaseSetting>(this.editedChange.ChangedProperty.Value.Settings, (Func<BaseSetting, bool>) (s => (s.Key.Value == sender.Key)));
+            BaseSetting setting = Enumerable.FirstOrDefault<BaseSetting>(this.GetSettings(this.editedChange.ChangedProperty.Value), (Func<BaseSetting, bool>) (s => (s.Key.Value == sender.Key)));
             if (setting != null)
             {
                 value = setting;
