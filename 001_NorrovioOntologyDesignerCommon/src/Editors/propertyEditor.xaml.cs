@@ -83,8 +83,8 @@ namespace Norrovio.OntologyDesigner.Common.Editors
     /// </summary>
     private void PropertyClassTypeChanged()
     {
-      settingsProxy.AvailableSettings = settingsProvider.GetInfos(property.PropertyClassGuid.Value.Guid.Value);
-      runtimeSettingsProxy.AvailableSettings = runtimeSettingsProvider.GetInfos(property.PropertyClassGuid.Value.Guid.Value);
+      settingsProxy.AvailableSettings = settingsProvider == null ? new List<BaseSettingInfo>() : settingsProvider.GetInfos(property.PropertyClassGuid.Value.Guid.Value);
+      runtimeSettingsProxy.AvailableSettings = runtimeSettingsProvider == null ? new List<BaseSettingInfo>() : runtimeSettingsProvider.GetInfos(property.PropertyClassGuid.Value.Guid.Value);
       dataValuesProxy.PropertyClass = property.PropertyClassGuid.Value;
     }
 
