@@ -62,7 +62,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 
         public override string ToString()
         {
-            return Value.FriendlyName;
+            return Value == null ? string.Empty : Value.FriendlyName;
         }
     }
 
@@ -221,7 +221,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 
         public override string ToString()
         {
-            return Value.FriendlyName;
+            return Value == null ? string.Empty : Value.FriendlyName;
         }
     }
 
@@ -268,7 +268,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
       
         public override string ToString()
         {
-            return Value.FriendlyName;
+            return Value == null ? string.Empty : Value.FriendlyName;
         }
     }
 
