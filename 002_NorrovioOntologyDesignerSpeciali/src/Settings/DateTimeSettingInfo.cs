@@ -41,9 +41,9 @@ namespace Norrovio.OntologyDesigner.Specialized.Settings
 				throw new InvalidOperationException("Internal error: Invalid XML structure!");
 			}
 
-			// DateTime.Parse uses the current culture, so the same text can parse differently on
-			// another machine, and unreadable text throws.
-			DateTime defaultValue = DateTime.Parse(defaultValueAttribute.InnerText);
+			// The text is parsed with the invariant culture, so it reads the same on every
+			// machine, and unreadable text throws.
+			DateTime defaultValue = DateTime.Parse(defaultValueAttribute.InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
 			return new DateTimeSettingInfo(basicData, defaultValue);
 		}
