@@ -217,7 +217,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
         /// </summary>
         public UniqueList<T> Duplicate()
         {
-            UniqueList<T> ret = new UniqueList<T>();
+            UniqueList<T> ret = new UniqueList<T>(_dic.Comparer);
             foreach (T v in this) {
                 ret.Add(v);
             }
