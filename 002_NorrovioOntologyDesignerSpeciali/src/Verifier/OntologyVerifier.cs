@@ -53,9 +53,10 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier
             List<OntologyDesigner.Specialized.Ontology.Property> allProperties = new List<OntologyDesigner.Specialized.Ontology.Property>();
 
             // Walks up the inheritance chain one base class per pass, starting with the property's
-            // own class; the loop ends when InheritGuid.Value yields null for the root class. If a
-            // chain ever points back to an earlier class, this loop does not end.
-            while (contentClass != null)
+            // own class; the loop ends when InheritGuid.Value yields null for the root class, or
+            // when a chain points back to a class that has already been visited.
+            HashSet<OntologyDesigner.Specialized.Ontology.ContentClass> visitedClasses = new HashSet<OntologyDesigner.Specialized.Ontology.ContentClass>();
+            while (contentClass != null && visitedClasses.Add(contentClass))
             {
                 // The property being checked is part of its own class's list, so the uniqueness
                 // rule receives the item itself among the candidates.
@@ -114,7 +115,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier
 
             List<OntologyDesigner.Specialized.Ontology.BaseDataValue> allValues = new List<OntologyDesigner.Specialized.Ontology.BaseDataValue>();
 
-            while (contentClass != null)
+            HashSet<OntologyDesigner.Specialized.Ontology.ContentClass> visitedClasses = new HashSet<OntologyDesigner.Specialized.Ontology.ContentClass>();
+            while (contentClass != null && visitedClasses.Add(contentClass))
             {
                 // Data values are gathered from every property of this class and of each base
                 // class, so a name counts as a duplicate when it appears anywhere in that chain,
