@@ -164,7 +164,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies
                 throw new ArgumentOutOfRangeException("oldIndex", "Moving can be performed only among propertyProxies!");
             }
 
-            if ((newIndex < 0) || (newIndex > propertyProxies.Count))
+            if ((newIndex < 0) || (newIndex >= propertyProxies.Count))
             {
                 throw new ArgumentOutOfRangeException("newIndex", "Moving can be performed only among propertyProxies!");
             }
