@@ -100,7 +100,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
 				// to live.
 				if (this.Setting != null)
 				{
-					(this.Setting as PropertyReferenceSetting).Value.Value = value.Property;
+					(this.Setting as PropertyReferenceSetting).Value.Value = value != null ? value.Property : null;
 				}
 				else
 				{

@@ -100,7 +100,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
 				// to live.
 				if (this.Setting != null)
 				{
-					(this.Setting as RelationReferenceSetting).Value.Value = value.Relation;
+					(this.Setting as RelationReferenceSetting).Value.Value = value != null ? value.Relation : null;
 				}
 				else
 				{

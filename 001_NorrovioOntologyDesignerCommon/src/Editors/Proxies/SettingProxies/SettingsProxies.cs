@@ -217,7 +217,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
             {
                 if (this.Setting != null)
                 {
-                    (this.Setting as EnumerationReferenceSetting).Value.Value = value.Enumeration;
+                    (this.Setting as EnumerationReferenceSetting).Value.Value = value != null ? value.Enumeration : null;
                 }
                 else
                 {
@@ -442,7 +442,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
             {
                 if (this.Setting != null)
                 {
-                    (this.Setting as InnerContentClassReferenceSetting).Value.Value = value.ContentClass;
+                    (this.Setting as InnerContentClassReferenceSetting).Value.Value = value != null ? value.ContentClass : null;
                 }
                 else
                 {
