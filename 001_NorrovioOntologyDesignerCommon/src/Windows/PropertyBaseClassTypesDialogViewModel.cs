@@ -37,6 +37,8 @@ namespace Norrovio.OntologyDesigner.Common.Windows
         /// </summary>
         private void HandleFilterTimerTick(object sender, System.EventArgs e)
         {
+            filterTimer.Stop();
+
             DisplayItemFilter.PerformFiltering(availableBaseClasses, new DisplayItemFilterInfo(filterText));
 
             availableBaseClassesView.Refresh();

@@ -127,6 +127,8 @@ namespace Norrovio.OntologyDesigner.Common.Windows
 
 		private void HandleFilterTimerTick(object sender, EventArgs e)
 		{
+			filterTimer.Stop();
+
 			FilterItems();
 		}
 

@@ -68,6 +68,8 @@ namespace Norrovio.OntologyDesigner.Common.Windows
 
 		private void HandleFilterTimerTick(object sender, EventArgs e)
 		{
+			filterTimer.Stop();
+
 			// Perform the actual filtering and refresh the view.
 			DisplayItemFilter.PerformFiltering(availableScriptTypes, new DisplayItemFilterInfo(filterText));
 			availableScriptTypesView.Refresh();
