@@ -47,7 +47,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
 				throw new InvalidOperationException("Internal error: corrupted ontology structure!");
 			}
 
-			while (parent != null)
+			var visited = new HashSet<ContentClass>();
+			while (parent != null && visited.Add(parent))
 			{
 				BaseSetting result = parent.Settings.Where(s => s.Key.Value == key).FirstOrDefault();
 
@@ -67,8 +68,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
 					}
 				}
 
-				// Moves to the inherited class; the loop ends when a class has no inheritance, and
-				// the result is null if no class on the chain has the key.
+				// Moves to the inherited class; the loop ends when a class has no inheritance or is
+				// met again, and the result is null if no class on the chain has the key.
 				parent = parent.InheritGuid.Value;
 			}
 

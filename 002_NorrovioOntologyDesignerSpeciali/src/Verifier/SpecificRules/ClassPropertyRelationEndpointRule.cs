@@ -19,7 +19,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 			var result = new List<Issue>();
 
 			var allProps = new List<Property>();
-			for (ContentClass cur = instance; cur != null; cur = cur.InheritGuid.Value) {
+			var visited = new HashSet<ContentClass>();
+			for (ContentClass cur = instance; cur != null && visited.Add(cur); cur = cur.InheritGuid.Value) {
 				allProps.AddRange(cur.Properties);
 			}
 

@@ -16,7 +16,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 		{
 			List<ContentClass> result = new List<ContentClass>();
 			@class = @class.InheritGuid.Value;
-			while (@class != null)
+			while (@class != null && !result.Contains(@class))
 			{
 				result.Add(@class);
 				@class = @class.InheritGuid.Value;

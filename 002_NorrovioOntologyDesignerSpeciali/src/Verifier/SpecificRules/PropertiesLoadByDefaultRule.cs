@@ -17,9 +17,10 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 			var result = new List<Issue>();
 
 			var allProps = new List<Property>();
-			// Walks up the InheritGuid chain until a class has no base. A cycle in that chain
-			// would never end this loop.
-			for (ContentClass cur = instance; cur != null; cur = cur.InheritGuid.Value) {
+			// Walks up the InheritGuid chain until a class has no base, or until the chain points
+			// back to a class already visited.
+			var visited = new HashSet<ContentClass>();
+			for (ContentClass cur = instance; cur != null && visited.Add(cur); cur = cur.InheritGuid.Value) {
 				allProps.AddRange(cur.Properties);
 			}
 
