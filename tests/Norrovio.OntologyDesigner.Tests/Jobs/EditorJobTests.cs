@@ -235,7 +235,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
             IDiagramEditorController control = controller;
             var page = document.Templates.Single().ContentClasses.Single();
 
-            controller.AddToDiagram(Class("News"));
+            controller.AddToDiagram(Class("News"), new Point(10, 20));
             controller.AddToDiagram(page);
             var news = control.Nodes.Single(n => n.Name == "News");
             var pageNode = control.Nodes.Single(n => n.Name == "Page");
@@ -253,6 +253,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
 
             IDiagramEditorController reopened = new DiagramEditorController(diagram, definitions);
             Assert.Equal(2, reopened.Nodes.Count());
+            Assert.Equal(new Point(10, 20), reopened.Nodes.Single(n => n.Name == "News").Position);
             Assert.Single(reopened.Connections);
         }
 

@@ -162,6 +162,21 @@ namespace Norrovio.OntologyDesigner.Tests.Verifier
                 Expect(colors.EnumerationValues.Last().Value, IssueLevels.Error, notUnique));
         }
 
+        [Fact]
+        public void VerificationEndsOnClassesThatInheritFromEachOther()
+        {
+            Definition definition = Load("<ContentClasses>" +
+                "<ContentClass Guid=\"33333333-0000-0000-0000-000000000001\" ClassName=\"Left\" Namespace=\"Test\" ReplaceClassGuid=\"33333333-0000-0000-0000-000000000002\">" +
+                "<InheritGuid>33333333-0000-0000-0000-000000000002</InheritGuid><Properties>" + Property("44444444-0000-0000-0000-000000000001", "Flag", true, FlagValue, "") + "</Properties></ContentClass>" +
+                "<ContentClass Guid=\"33333333-0000-0000-0000-000000000002\" ClassName=\"Right\" Namespace=\"Test\"><InheritGuid>33333333-0000-0000-0000-000000000001</InheritGuid></ContentClass>" +
+                "</ContentClasses>");
+
+            var verification = System.Threading.Tasks.Task.Run(() => Verify(definition));
+
+            Assert.True(verification.Wait(TimeSpan.FromSeconds(30)), "the verification did not end");
+            Assert.Empty(verification.Result);
+        }
+
         private Definition LoadForRepair()
         {
             // The property lacks its data value and holds a setting the settings definition does not allow;
