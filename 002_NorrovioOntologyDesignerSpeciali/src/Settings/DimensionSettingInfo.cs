@@ -42,7 +42,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Settings
 			}
 
 			// Unit.Parse reads text such as 10px or 50%; text that is not a valid unit throws.
-			var defaultValue = Unit.Parse(defaultValueAttribute.InnerText);
+			var defaultValue = Unit.Parse(defaultValueAttribute.InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
 			return new DimensionSettingInfo(basicData, defaultValue);
 		}
