@@ -111,7 +111,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J14_PropertiesAreAddedMovedAndRemovedInTheClassAndInheritedOnesFollow()
+        public void PropertiesAreAddedMovedAndRemovedInTheClassAndInheritedOnesFollow()
         {
             var news = Class("News");
             var proxy = new PropertiesProxy(news.Properties, null, Class("Article").Properties);
@@ -128,7 +128,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J18_EnumerationValuesAreAddedToTheirEnumerationAndFindItAgain()
+        public void EnumerationValuesAreAddedToTheirEnumerationAndFindItAgain()
         {
             var color = new Enumeration(false) { CodeName = { Value = "Color" } };
             document.Definition.Enumerations.Add(color);
@@ -142,7 +142,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J19_RelationEndsTakeEachClassOnceAndLetItGo()
+        public void RelationEndsTakeEachClassOnceAndLetItGo()
         {
             var links = document.Definition.Relations.Single();
             var editor = new ClassReferenceCollectionEditorViewModel(new ClassReferenceCollectionProxy(links.ClassGuidChildren, ClassInfos()));
@@ -158,7 +158,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J20_TranslationsAndGlobalizedSettingValuesAreWrittenIntoTheOntology()
+        public void TranslationsAndGlobalizedSettingValuesAreWrittenIntoTheOntology()
         {
             var news = Class("News");
             var globalization = new GlobalizationProxy(news.Globalization);
@@ -179,7 +179,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J21_SettingsShowInheritedAndDeclaredDefaultsAndAnEditCreatesTheSetting()
+        public void SettingsShowInheritedAndDeclaredDefaultsAndAnEditCreatesTheSetting()
         {
             var article = Class("Article");
             var settings = ClassSettings(article);
@@ -200,7 +200,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J22_DataValuesFollowThePropertyClassAndThePropertyName()
+        public void DataValuesFollowThePropertyClassAndThePropertyName()
         {
             var title = Class("News").Properties.Single(p => p.CodeName.Value == "Title");
             var proxy = new DataValuesProxy(document.NativeDefinition.PropertyClasses, title.DataValues, "Title", title.PropertyClassGuid.Value);
@@ -216,7 +216,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J23_ScriptsReadANativeEnumerationWithTheProjectsChangeOverIt()
+        public void ScriptsReadANativeEnumerationWithTheProjectsChangeOverIt()
         {
             var context = new ProxyContext(document.NativeDefinition, document.Definition, document.Templates, document.SettingsRepository);
             var size = Api.DefinitionProxy.Create(document.NativeDefinition, context).Enumerations.Single();
@@ -226,7 +226,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J24_TheDiagramPlacesClassesConnectsThemThroughSettingsAndKeepsPositions()
+        public void TheDiagramPlacesClassesConnectsThemThroughSettingsAndKeepsPositions()
         {
             var diagram = new Diagram(false);
             document.Definition.Diagrams.Add(diagram);
@@ -258,7 +258,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J25_ODataOptionsOfferTheSettingsOfTheODataDescription()
+        public void ODataOptionsOfferTheSettingsOfTheODataDescription()
         {
             var settings = new ODataSettingsProxy(ClassInfos(), new[] { new RelationInfo(null) }, new[] { new PropertyInfo(null) }, new[] { new EnumerationInfo(null) }, document.SettingsRepository)
             {
@@ -274,7 +274,7 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         }
 
         [Fact]
-        public void J4_SaveAsKeepsTheFileNameAndRenameRedirectsSave()
+        public void SaveAsKeepsTheFileNameAndRenameRedirectsSave()
         {
             int saved = 0;
             document.Saved += (sender, e) => saved++;
