@@ -3338,7 +3338,7 @@ namespace Norrovio.OntologyDesigner.Common
         
         #endregion
 
-        public string GeneratePropertyPostions(ContentClass contentClass) //this is an intentional code duplication program needed to gather data from Editors project
+        public string GeneratePropertyPositions(ContentClass contentClass) //this is an intentional code duplication program needed to gather data from Editors project
         {
             POntology ontology = new POntology();
             try

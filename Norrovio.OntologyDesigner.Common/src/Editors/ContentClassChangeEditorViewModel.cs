@@ -95,7 +95,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors
                 .Union(editorDispatcher.GetRelations().Select((r) => { return new RelationInfo(r); }))
                 .OrderBy((r) => { return r; }, RelationInfo.Comparer)
                 .ToList();
-            var properyInfos = new PropertyInfo[] { new PropertyInfo(null) }
+            var propertyInfos = new PropertyInfo[] { new PropertyInfo(null) }
                 .Union(editorDispatcher.GetProperties().Select((p) => { return new PropertyInfo(p); }))
                 .OrderBy((p) => { return p; }, PropertyInfo.Comparer)
                 .ToList();
@@ -105,14 +105,14 @@ namespace Norrovio.OntologyDesigner.Common.Editors
                 .ToList();
 
             this.settingsProxy = new ContentClassChangeSettingsProxy(
-                baseClasses, replaceClasses, properyInfos, dispatcher.GetContentClassChanges(), enumerationInfos, this.change, editorDispatcher.GetSettingsRepository()
+                baseClasses, replaceClasses, propertyInfos, dispatcher.GetContentClassChanges(), enumerationInfos, this.change, editorDispatcher.GetSettingsRepository()
             ) { Settings = this.change.Settings };
             // Without a provider an empty list is used rather than null. The available settings
             // follow the class type as it was at construction.
             this.settingsProxy.AvailableSettings = (this.settingsProvider == null ? new List<BaseSettingInfo>() : this.settingsProvider.GetInfos(change.ChangedClass.Value.ClassType.Value));
 
             this.runtimeSettingsProxy = new ContentClassChangeRuntimeSettingsProxy(
-                baseClasses, replaceClasses, properyInfos, dispatcher.GetContentClassChanges(), enumerationInfos, this.change, editorDispatcher.GetSettingsRepository()
+                baseClasses, replaceClasses, propertyInfos, dispatcher.GetContentClassChanges(), enumerationInfos, this.change, editorDispatcher.GetSettingsRepository()
             ) { Settings = this.change.RuntimeSettings };
             this.runtimeSettingsProxy.AvailableSettings = (this.runtimeSettingsProvider == null ? new List<BaseSettingInfo>() : this.runtimeSettingsProvider.GetInfos(change.ChangedClass.Value.ClassType.Value));
         }
@@ -193,7 +193,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors
             get
             {
                 // This is generated on every read and is not cached.
-                return this.editorDispatcher.GeneratePropertyPostions(change.ChangedClass.Value);
+                return this.editorDispatcher.GeneratePropertyPositions(change.ChangedClass.Value);
             }
 
         }

@@ -326,14 +326,14 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
             var inheritedProperties = GetInheritedProperties(contentClass).ToList();
             // Inherited fields that already have an override in this class are always listed. The
             // other inherited fields are listed only when DisplayInheritedProperties is on.
-            var inheritedPropertiesOverriden = inheritedProperties.Where(p => contentClass.InheritedPropertyChanges.Select(c => c.ChangedProperty.Value).Contains(p)).ToList();
-            var firstLevelInheritedProperties = inheritedProperties.Except(inheritedPropertiesOverriden).ToList();
+            var inheritedPropertiesOverridden = inheritedProperties.Where(p => contentClass.InheritedPropertyChanges.Select(c => c.ChangedProperty.Value).Contains(p)).ToList();
+            var firstLevelInheritedProperties = inheritedProperties.Except(inheritedPropertiesOverridden).ToList();
 
             if (displayInheritedProperties) {
-                propertiesProxy = new PropertiesProxy(contentClass.Properties, inheritedPropertiesOverriden, firstLevelInheritedProperties);
+                propertiesProxy = new PropertiesProxy(contentClass.Properties, inheritedPropertiesOverridden, firstLevelInheritedProperties);
             }
             else {
-                propertiesProxy = new PropertiesProxy(contentClass.Properties, inheritedPropertiesOverriden, null);
+                propertiesProxy = new PropertiesProxy(contentClass.Properties, inheritedPropertiesOverridden, null);
             }
 
             OnPropertyChanged(@"Properties");
@@ -482,7 +482,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
         }
         
         public string ResultingPositions {
-            get { return editorDispatcher.GeneratePropertyPostions(contentClass); }
+            get { return editorDispatcher.GeneratePropertyPositions(contentClass); }
         }
 
         public IEnumerable<Data.ContentClassInfo> AvailableBaseClasses{

@@ -46,7 +46,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors
 		/// </summary>
 		BaseObject CreateChangeFor(BaseObject obj);
 		void DeleteChange(BaseObject change);
-		InheritedPropertyChange CreatePropertyChangeFor(Property property, ContentClass contentClas);
+		InheritedPropertyChange CreatePropertyChangeFor(Property property, ContentClass contentClass);
 		/// <summary>
 		/// run picks whether the script is executed as well as processed.
 		/// </summary>
@@ -56,6 +56,6 @@ namespace Norrovio.OntologyDesigner.Common.Editors
 		void ShowOutput();
 		void HistoryBack();
 		IEnumerable<HistoryEntry> History { get; }
-		string GeneratePropertyPostions(ContentClass contentClass);
+		string GeneratePropertyPositions(ContentClass contentClass);
 	}
 }

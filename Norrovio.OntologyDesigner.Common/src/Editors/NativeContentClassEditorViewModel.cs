@@ -228,7 +228,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors
         {
             get
             {
-                return editorDispatcher.GeneratePropertyPostions(nativeClass);
+                return editorDispatcher.GeneratePropertyPositions(nativeClass);
             }
         }
 

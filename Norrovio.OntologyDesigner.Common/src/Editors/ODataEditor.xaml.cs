@@ -34,7 +34,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors
             }
         }
 
-        #region Overriden methods
+        #region Overridden methods
 
         /// <summary>
         /// Compares by reference, so a distinct but equal OData is not treated as open here.

@@ -65,7 +65,7 @@ namespace Norrovio.OntologyDesigner.Common.Windows
             set
             {
                 selectedIndex = value;
-                OnPropretyChanged("SelectedEntry");
+                OnPropertyChanged("SelectedEntry");
             }
         }
 
@@ -75,7 +75,7 @@ namespace Norrovio.OntologyDesigner.Common.Windows
             set
             {
                 entries = value;
-                OnPropretyChanged("Entries");
+                OnPropertyChanged("Entries");
             }
         }
 
@@ -110,7 +110,7 @@ namespace Norrovio.OntologyDesigner.Common.Windows
 
         public event PropertyChangedEventHandler PropertyChanged;
         
-        protected void OnPropretyChanged(string name)
+        protected void OnPropertyChanged(string name)
         {
             if (PropertyChanged != null)
                 PropertyChanged(this, new PropertyChangedEventArgs(name));

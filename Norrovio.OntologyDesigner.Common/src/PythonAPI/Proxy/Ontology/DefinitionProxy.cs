@@ -43,7 +43,7 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
             // no removals, and because it lets a class already visited be skipped.
             var orderedClasses = new Dictionary<Guid,IContentClassProxy>();
             foreach (var rootClass in rootClasses) 
-                addDecendant( rootClass.Value, orderedClasses, allClasses, 0 );
+                addDescendants( rootClass.Value, orderedClasses, allClasses, 0 );
             return orderedClasses.Values;
         }
 
@@ -76,7 +76,7 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
             return rootElements;
         }
 
-        private void addDecendant(IContentClassProxy baseClass, Dictionary<Guid, IContentClassProxy> desc, Dictionary<Guid, IContentClassProxy> all, int recurseLevel)
+        private void addDescendants(IContentClassProxy baseClass, Dictionary<Guid, IContentClassProxy> desc, Dictionary<Guid, IContentClassProxy> all, int recurseLevel)
         {
             // Stops at 20 levels below a root. Deeper descendants are left out of the result.
             const int MAX_RECURSE_LEVEL = 20;
@@ -87,7 +87,7 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 
             // Scans every class at each level, so the cost grows with class count times tree size.
             foreach (var c in all.Values.Where(c => c.BaseClass != null && c.BaseClass.Guid == baseClass.Guid))
-                addDecendant(c, desc, all, recurseLevel + 1);
+                addDescendants(c, desc, all, recurseLevel + 1);
         }
 
         public IEnumerationsProxy Enumerations

@@ -51,7 +51,7 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 	    /// "\r\n\tfoo\r\n" becomes "foo". Tabs go first, so a tab sitting before a line break does
 	    /// not stop the trim.
 	    /// </summary>
-	    private string fixLineBreakes(string temp)
+	    private string fixLineBreaks(string temp)
 	    {
 			temp = temp.Replace("\t", "");
 			temp = temp.Replace("\r\n", "\n");
@@ -62,30 +62,30 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 			return temp;
 	    }
 		/// <summary>
-		/// A null template becomes "" before normalising, so fixLineBreakes never receives null.
+		/// A null template becomes "" before normalising, so fixLineBreaks never receives null.
 		/// </summary>
 		public string Template {
-		    get { return fixLineBreakes(this.proxiedObject.Template.Value ?? "");  }
+		    get { return fixLineBreaks(this.proxiedObject.Template.Value ?? "");  }
 		}
 
 		public string TemplateAPI
 		{
-		    get { return fixLineBreakes(this.proxiedObject.TemplateAPI.Value ?? "");  }
+		    get { return fixLineBreaks(this.proxiedObject.TemplateAPI.Value ?? "");  }
 		}
 
 		public string TemplateTypeScript
 		{
-			get { return fixLineBreakes(this.proxiedObject.TemplateTypeScript.Value ?? ""); }
+			get { return fixLineBreaks(this.proxiedObject.TemplateTypeScript.Value ?? ""); }
 		}
 
 		public string InterfaceTemplate
 		{
-			get { return fixLineBreakes(this.proxiedObject.InterfaceTemplate.Value ?? ""); }
+			get { return fixLineBreaks(this.proxiedObject.InterfaceTemplate.Value ?? ""); }
 		}
 
 		public string ODataTemplate
 		{
-			get { return fixLineBreakes(this.proxiedObject.ODataTemplate.Value ?? ""); }
+			get { return fixLineBreaks(this.proxiedObject.ODataTemplate.Value ?? ""); }
 		}
     }
 }
