@@ -392,26 +392,26 @@ namespace Norrovio.OntologyDesigner.Common
                 // the image set. Later merged dictionaries take precedence on duplicate keys.
                 this.Resources.MergedDictionaries.Clear();
 
-                var resDict1 = new ResourceDictionary();
-                resDict1.Source = new Uri("pack://application:,,,/Norrovio.OntologyDesigner.Common;component/Images/Bright.xaml");
-                this.Resources.MergedDictionaries.Add(resDict1);
+                var imageSetDictionary = new ResourceDictionary();
+                imageSetDictionary.Source = new Uri("pack://application:,,,/Norrovio.OntologyDesigner.Common;component/Images/Bright.xaml");
+                this.Resources.MergedDictionaries.Add(imageSetDictionary);
             }
             else
             {
                 this.Resources.MergedDictionaries.Clear();
 
-                var resDict1 = new ResourceDictionary();
-                resDict1.Source = new Uri("pack://application:,,,/Norrovio.OntologyDesigner.Common;component/Images/Dark.xaml");
-                this.Resources.MergedDictionaries.Add(resDict1);
+                var imageSetDictionary = new ResourceDictionary();
+                imageSetDictionary.Source = new Uri("pack://application:,,,/Norrovio.OntologyDesigner.Common;component/Images/Dark.xaml");
+                this.Resources.MergedDictionaries.Add(imageSetDictionary);
             }
 
-            ResourceDictionary resourceDict2 = new ResourceDictionary();
-            resourceDict2.Source = new Uri("pack://application:,,,/Norrovio.OntologyDesigner.Common;component/VSTheme/VSStyles.xaml");
-            this.Resources.MergedDictionaries.Add(resourceDict2);
+            ResourceDictionary stylesDictionary = new ResourceDictionary();
+            stylesDictionary.Source = new Uri("pack://application:,,,/Norrovio.OntologyDesigner.Common;component/VSTheme/VSStyles.xaml");
+            this.Resources.MergedDictionaries.Add(stylesDictionary);
 
-            ResourceDictionary resourceDict3 = new ResourceDictionary();
-            resourceDict3.Source = new Uri("pack://application:,,,/Norrovio.OntologyDesigner.Common;component/Images/Icons.xaml");
-            this.Resources.MergedDictionaries.Add(resourceDict3);
+            ResourceDictionary iconsDictionary = new ResourceDictionary();
+            iconsDictionary.Source = new Uri("pack://application:,,,/Norrovio.OntologyDesigner.Common;component/Images/Icons.xaml");
+            this.Resources.MergedDictionaries.Add(iconsDictionary);
         }
 
         #endregion

@@ -993,7 +993,7 @@ namespace Norrovio.OntologyDesigner.Common
             IDefinitionProxy nativeDefinition = DefinitionProxy.Create(document.NativeDefinition, context);
 
             // Compared in lower case, so any casing of the file name matches.
-            bool isRebaseDefinition = (Path.GetFileName(document.Filename).ToLower() == "base.definition");
+            bool isBaseDefinitionFile = (Path.GetFileName(document.Filename).ToLower() == "base.definition");
             // This sums the TemplateTypeScript lengths over native property classes, with unset
             // ones counting 0. For example, lengths 4 and 7 give 11, which is over 10 and sets the
             // flag.
@@ -1001,7 +1001,7 @@ namespace Norrovio.OntologyDesigner.Common
                 .Sum(c => (c.TemplateTypeScript.IsSet ? c.TemplateTypeScript.Value.Length : 0)) > 10;
             
             //Api object used to serve API to python
-            Api api = new Api(definition, nativeDefinition, templates, this, isRebaseDefinition, hasLongTypescriptCodes);
+            Api api = new Api(definition, nativeDefinition, templates, this, isBaseDefinitionFile, hasLongTypescriptCodes);
             api.VerifyOntology += new VerifyOntologyDelegate(HandleVerifyOntology); //subscribe for running basic verification on demand
 
             return api;
@@ -2469,10 +2469,10 @@ namespace Norrovio.OntologyDesigner.Common
             {
                 case TreeDisplayKinds.ByInheritance:
                     //find the item in structure tree earlier
-                    StructureTreeBaseItem itemItem = root.FindItem(item);
+                    StructureTreeBaseItem classItem = root.FindItem(item);
                     // Both items must be in the tree. A missing one means the tree and the
                     // definitions have diverged.
-                    if (itemItem == null)
+                    if (classItem == null)
                     {
                         throw new InvalidOperationException("Internal error: corrupted tree structure!");
                     }
@@ -2485,11 +2485,11 @@ namespace Norrovio.OntologyDesigner.Common
                     }
 
                     //move the item
-                    if (itemItem.Parent != parentItem)
+                    if (classItem.Parent != parentItem)
                     {
                         // Moved only when the parent differs. The filter is then reapplied so the
                         // item obeys it in its new place.
-                        parentItem.AddChild(itemItem);
+                        parentItem.AddChild(classItem);
                     }
 
                     //refresh and refilter tree

@@ -87,11 +87,11 @@ namespace Norrovio.OntologyDesigner.Common.Editors
             // The leading null entry gives an empty choice. Union drops duplicate entries, and the
             // comparer decides where the null entry lands in the sorted list. Both settings
             // proxies share these lists.
-            var baseClasses = new ContentClassInfo[] { new ContentClassInfo(null) }
+            var classInfos = new ContentClassInfo[] { new ContentClassInfo(null) }
                 .Union(editorDispatcher.GetContentClasses().Select((c) => { return new ContentClassInfo(c); }))
                 .OrderBy((c) => { return c; }, ContentClassInfo.Comparer)
                 .ToList();
-            var replaceClasses = new RelationInfo[] { new RelationInfo(null) }
+            var relationInfos = new RelationInfo[] { new RelationInfo(null) }
                 .Union(editorDispatcher.GetRelations().Select((r) => { return new RelationInfo(r); }))
                 .OrderBy((r) => { return r; }, RelationInfo.Comparer)
                 .ToList();
@@ -105,14 +105,14 @@ namespace Norrovio.OntologyDesigner.Common.Editors
                 .ToList();
 
             this.settingsProxy = new ContentClassChangeSettingsProxy(
-                baseClasses, replaceClasses, propertyInfos, dispatcher.GetContentClassChanges(), enumerationInfos, this.change, editorDispatcher.GetSettingsRepository()
+                classInfos, relationInfos, propertyInfos, dispatcher.GetContentClassChanges(), enumerationInfos, this.change, editorDispatcher.GetSettingsRepository()
             ) { Settings = this.change.Settings };
             // Without a provider an empty list is used rather than null. The available settings
             // follow the class type as it was at construction.
             this.settingsProxy.AvailableSettings = (this.settingsProvider == null ? new List<BaseSettingInfo>() : this.settingsProvider.GetInfos(change.ChangedClass.Value.ClassType.Value));
 
             this.runtimeSettingsProxy = new ContentClassChangeRuntimeSettingsProxy(
-                baseClasses, replaceClasses, propertyInfos, dispatcher.GetContentClassChanges(), enumerationInfos, this.change, editorDispatcher.GetSettingsRepository()
+                classInfos, relationInfos, propertyInfos, dispatcher.GetContentClassChanges(), enumerationInfos, this.change, editorDispatcher.GetSettingsRepository()
             ) { Settings = this.change.RuntimeSettings };
             this.runtimeSettingsProxy.AvailableSettings = (this.runtimeSettingsProvider == null ? new List<BaseSettingInfo>() : this.runtimeSettingsProvider.GetInfos(change.ChangedClass.Value.ClassType.Value));
         }

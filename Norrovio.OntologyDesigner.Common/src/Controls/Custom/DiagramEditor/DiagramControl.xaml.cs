@@ -2304,11 +2304,11 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
                 Double slotTextHeight = new FormattedText("Wy", CultureInfo.InvariantCulture, System.Windows.FlowDirection.LeftToRight, new Typeface(DiagramControl.ClassMetrics.SLOT_FONT), DiagramControl.ClassMetrics.SLOT_FONT_SIZE, Brushes.Black).Height;
                 // With SLOT_SIZE 10, a text height of about 10 and SLOT_VMARGIN 2, each row is
                 // about 14 pixels tall.
-                Double registrationRowHeight = Math.Max(DiagramControl.ClassMetrics.SLOT_SIZE, slotTextHeight) + 2 * DiagramControl.ClassMetrics.SLOT_VMARGIN;
+                Double slotRowHeight = Math.Max(DiagramControl.ClassMetrics.SLOT_SIZE, slotTextHeight) + 2 * DiagramControl.ClassMetrics.SLOT_VMARGIN;
 
                 // Only visible slots add rows. Class height is border + title + inner border +
                 // rows + inner border + footer + border.
-                Double itemHeight = DiagramControl.ClassMetrics.BORDER + titleHeight + DiagramControl.ClassMetrics.INNER_BORDER + (this.slotMetrics.Count(s => s is SlotMetrics) * registrationRowHeight) + DiagramControl.ClassMetrics.INNER_BORDER + DiagramControl.ClassMetrics.FOOTER_SIZE + DiagramControl.ClassMetrics.BORDER;
+                Double itemHeight = DiagramControl.ClassMetrics.BORDER + titleHeight + DiagramControl.ClassMetrics.INNER_BORDER + (this.slotMetrics.Count(s => s is SlotMetrics) * slotRowHeight) + DiagramControl.ClassMetrics.INNER_BORDER + DiagramControl.ClassMetrics.FOOTER_SIZE + DiagramControl.ClassMetrics.BORDER;
                 Double itemWidth = DiagramControl.ClassMetrics.BORDER + Math.Max(titleWidth + 2 * DiagramControl.ClassMetrics.TITLE_HMARGIN, slotWidth + 2 * DiagramControl.ClassMetrics.SLOT_HMARGIN) + DiagramControl.ClassMetrics.BORDER;
 
                 this.titleRect = new Rect(data.Position.X, data.Position.Y, itemWidth, titleHeight);
@@ -2319,25 +2319,25 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 				this.titleTextPosition = new Point(xTitleTextStart + ICON_SIZE + ICON_HMARGIN, this.titleRect.Top + ((this.titleRect.Height - titleTextItem.Height) / 2));
 				this.iconRect = new Rect(xTitleTextStart, this.titleRect.Top + ((this.titleRect.Height - ICON_SIZE) / 2), ICON_SIZE, ICON_SIZE);
 
-                // i walks every slot entry and i2 counts only visible ones, so hidden slots leave
-                // no gap between rows.
-                Int32 i2 = 0;
+                // i walks every slot entry and visibleRow counts only visible ones, so hidden slots
+                // leave no gap between rows.
+                Int32 visibleRow = 0;
 				for (Int32 i = 0; i < data.Slots.Count; i++)
 				{
 					if (this.slotMetrics[i] is SlotMetrics)
 					{
 						SlotMetrics metrics = (SlotMetrics)this.slotMetrics[i];
 
-						metrics.SlotTextPosition = new Point(this.titleRect.Left + DiagramControl.ClassMetrics.BORDER + DiagramControl.ClassMetrics.SLOT_HMARGIN + DiagramControl.ClassMetrics.HALF_SLOT_SIZE, this.titleRect.Bottom + DiagramControl.ClassMetrics.INNER_BORDER + (i2 * registrationRowHeight) + ((registrationRowHeight - slotTextHeight) / 2));
-						metrics.SlotTextRect = new Rect(this.titleRect.Left + DiagramControl.ClassMetrics.BORDER + DiagramControl.ClassMetrics.SLOT_HMARGIN + DiagramControl.ClassMetrics.HALF_SLOT_SIZE, this.titleRect.Bottom + DiagramControl.ClassMetrics.INNER_BORDER + (i2 * registrationRowHeight), titleWidth - 2 * DiagramControl.ClassMetrics.BORDER - 2 * DiagramControl.ClassMetrics.SLOT_HMARGIN - 2 * DiagramControl.ClassMetrics.HALF_SLOT_SIZE, registrationRowHeight);
+						metrics.SlotTextPosition = new Point(this.titleRect.Left + DiagramControl.ClassMetrics.BORDER + DiagramControl.ClassMetrics.SLOT_HMARGIN + DiagramControl.ClassMetrics.HALF_SLOT_SIZE, this.titleRect.Bottom + DiagramControl.ClassMetrics.INNER_BORDER + (visibleRow * slotRowHeight) + ((slotRowHeight - slotTextHeight) / 2));
+						metrics.SlotTextRect = new Rect(this.titleRect.Left + DiagramControl.ClassMetrics.BORDER + DiagramControl.ClassMetrics.SLOT_HMARGIN + DiagramControl.ClassMetrics.HALF_SLOT_SIZE, this.titleRect.Bottom + DiagramControl.ClassMetrics.INNER_BORDER + (visibleRow * slotRowHeight), titleWidth - 2 * DiagramControl.ClassMetrics.BORDER - 2 * DiagramControl.ClassMetrics.SLOT_HMARGIN - 2 * DiagramControl.ClassMetrics.HALF_SLOT_SIZE, slotRowHeight);
 
 						// Slot circles sit across the left and right edges of the box. Their
 						// centers are 1 pixel outside each edge, so they stick out by
 						// HALF_SLOT_SIZE + 1.
-						metrics.LeftSlot = new Rect(this.titleRect.Left - DiagramControl.ClassMetrics.HALF_SLOT_SIZE - 1, this.titleRect.Bottom + DiagramControl.ClassMetrics.INNER_BORDER + (i2 * registrationRowHeight) + ((registrationRowHeight - DiagramControl.ClassMetrics.SLOT_SIZE) / 2), SLOT_SIZE, SLOT_SIZE);
-						metrics.RightSlot = new Rect(this.titleRect.Right - DiagramControl.ClassMetrics.HALF_SLOT_SIZE + 1, this.titleRect.Bottom + DiagramControl.ClassMetrics.INNER_BORDER + (i2 * registrationRowHeight) + ((registrationRowHeight - DiagramControl.ClassMetrics.SLOT_SIZE) / 2), SLOT_SIZE, SLOT_SIZE);
+						metrics.LeftSlot = new Rect(this.titleRect.Left - DiagramControl.ClassMetrics.HALF_SLOT_SIZE - 1, this.titleRect.Bottom + DiagramControl.ClassMetrics.INNER_BORDER + (visibleRow * slotRowHeight) + ((slotRowHeight - DiagramControl.ClassMetrics.SLOT_SIZE) / 2), SLOT_SIZE, SLOT_SIZE);
+						metrics.RightSlot = new Rect(this.titleRect.Right - DiagramControl.ClassMetrics.HALF_SLOT_SIZE + 1, this.titleRect.Bottom + DiagramControl.ClassMetrics.INNER_BORDER + (visibleRow * slotRowHeight) + ((slotRowHeight - DiagramControl.ClassMetrics.SLOT_SIZE) / 2), SLOT_SIZE, SLOT_SIZE);
 
-						i2++;
+						visibleRow++;
 					}
 				}
 
@@ -2503,11 +2503,11 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
                 }
 
                 Double slotTextHeight = new FormattedText("Wy", CultureInfo.InvariantCulture, System.Windows.FlowDirection.LeftToRight, new Typeface(DiagramControl.RelationMetrics.SLOT_FONT), DiagramControl.RelationMetrics.SLOT_FONT_SIZE, Brushes.Black).Height;
-                Double registrationRowHeight = Math.Max(DiagramControl.RelationMetrics.SLOT_SIZE, slotTextHeight) + 2 * DiagramControl.RelationMetrics.SLOT_VMARGIN;
+                Double slotRowHeight = Math.Max(DiagramControl.RelationMetrics.SLOT_SIZE, slotTextHeight) + 2 * DiagramControl.RelationMetrics.SLOT_VMARGIN;
 
                 // Relations have no footer, so their height leaves out the footer and the second
                 // inner border.
-                Double itemHeight = DiagramControl.RelationMetrics.BORDER + titleHeight + DiagramControl.RelationMetrics.INNER_BORDER + (this.slotMetrics.Count(s => s is SlotMetrics) * registrationRowHeight) + DiagramControl.RelationMetrics.BORDER;
+                Double itemHeight = DiagramControl.RelationMetrics.BORDER + titleHeight + DiagramControl.RelationMetrics.INNER_BORDER + (this.slotMetrics.Count(s => s is SlotMetrics) * slotRowHeight) + DiagramControl.RelationMetrics.BORDER;
                 Double itemWidth = DiagramControl.RelationMetrics.BORDER + Math.Max(titleWidth + 2 * DiagramControl.RelationMetrics.TITLE_HMARGIN, slotWidth + 2 * DiagramControl.RelationMetrics.SLOT_HMARGIN) + DiagramControl.RelationMetrics.BORDER;
 
                 this.titleRect = new Rect(data.Position.X, data.Position.Y, itemWidth, titleHeight);
@@ -2517,20 +2517,20 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor
 				this.iconRect = new Rect(xTitleTextStart, this.titleRect.Top + ((this.titleRect.Height - ICON_SIZE) / 2), ICON_SIZE, ICON_SIZE);
 
 				
-                Int32 i2 = 0;
+                Int32 visibleRow = 0;
 				for (Int32 i = 0; i < data.Slots.Count; i++)
 				{
 					if (this.slotMetrics[i] is SlotMetrics)
 					{
 						SlotMetrics metrics = (SlotMetrics)this.slotMetrics[i];
 
-						metrics.SlotTextPosition = new Point(this.titleRect.Left + DiagramControl.RelationMetrics.BORDER + DiagramControl.RelationMetrics.SLOT_HMARGIN + DiagramControl.RelationMetrics.HALF_SLOT_SIZE, this.titleRect.Bottom + DiagramControl.RelationMetrics.INNER_BORDER + (i2 * registrationRowHeight) + ((registrationRowHeight - slotTextHeight) / 2));
-						metrics.SlotTextRect = new Rect(this.titleRect.Left + DiagramControl.RelationMetrics.BORDER + DiagramControl.RelationMetrics.SLOT_HMARGIN + DiagramControl.RelationMetrics.HALF_SLOT_SIZE, this.titleRect.Bottom + DiagramControl.RelationMetrics.INNER_BORDER + (i2 * registrationRowHeight), titleWidth - 2 * DiagramControl.RelationMetrics.BORDER - 2 * DiagramControl.RelationMetrics.SLOT_HMARGIN - 2 * DiagramControl.RelationMetrics.HALF_SLOT_SIZE, registrationRowHeight);
+						metrics.SlotTextPosition = new Point(this.titleRect.Left + DiagramControl.RelationMetrics.BORDER + DiagramControl.RelationMetrics.SLOT_HMARGIN + DiagramControl.RelationMetrics.HALF_SLOT_SIZE, this.titleRect.Bottom + DiagramControl.RelationMetrics.INNER_BORDER + (visibleRow * slotRowHeight) + ((slotRowHeight - slotTextHeight) / 2));
+						metrics.SlotTextRect = new Rect(this.titleRect.Left + DiagramControl.RelationMetrics.BORDER + DiagramControl.RelationMetrics.SLOT_HMARGIN + DiagramControl.RelationMetrics.HALF_SLOT_SIZE, this.titleRect.Bottom + DiagramControl.RelationMetrics.INNER_BORDER + (visibleRow * slotRowHeight), titleWidth - 2 * DiagramControl.RelationMetrics.BORDER - 2 * DiagramControl.RelationMetrics.SLOT_HMARGIN - 2 * DiagramControl.RelationMetrics.HALF_SLOT_SIZE, slotRowHeight);
 
-						metrics.LeftSlot = new Rect(this.titleRect.Left - DiagramControl.RelationMetrics.HALF_SLOT_SIZE - 1, this.titleRect.Bottom + DiagramControl.RelationMetrics.INNER_BORDER + (i2 * registrationRowHeight) + ((registrationRowHeight - DiagramControl.RelationMetrics.SLOT_SIZE) / 2), SLOT_SIZE, SLOT_SIZE);
-						metrics.RightSlot = new Rect(this.titleRect.Right - DiagramControl.RelationMetrics.HALF_SLOT_SIZE + 1, this.titleRect.Bottom + DiagramControl.RelationMetrics.INNER_BORDER + (i2 * registrationRowHeight) + ((registrationRowHeight - DiagramControl.RelationMetrics.SLOT_SIZE) / 2), SLOT_SIZE, SLOT_SIZE);
+						metrics.LeftSlot = new Rect(this.titleRect.Left - DiagramControl.RelationMetrics.HALF_SLOT_SIZE - 1, this.titleRect.Bottom + DiagramControl.RelationMetrics.INNER_BORDER + (visibleRow * slotRowHeight) + ((slotRowHeight - DiagramControl.RelationMetrics.SLOT_SIZE) / 2), SLOT_SIZE, SLOT_SIZE);
+						metrics.RightSlot = new Rect(this.titleRect.Right - DiagramControl.RelationMetrics.HALF_SLOT_SIZE + 1, this.titleRect.Bottom + DiagramControl.RelationMetrics.INNER_BORDER + (visibleRow * slotRowHeight) + ((slotRowHeight - DiagramControl.RelationMetrics.SLOT_SIZE) / 2), SLOT_SIZE, SLOT_SIZE);
 
-						i2++;
+						visibleRow++;
 					}
 				}
 				
