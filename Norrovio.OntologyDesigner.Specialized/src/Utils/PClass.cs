@@ -59,12 +59,12 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
         public IEnumerable<PClass> GetAllParentsIncThis(POntology ont)
         {
             PClass @class = this;
-            HashSet<PClass> processedGuids = new HashSet<PClass>();
-            while (@class != null && !processedGuids.Contains(@class)) {
-                processedGuids.Add(@class);
+            HashSet<PClass> visitedClasses = new HashSet<PClass>();
+            while (@class != null && !visitedClasses.Contains(@class)) {
+                visitedClasses.Add(@class);
                 @class = @class.GetClass(ont, @class.ParentGuid);
             }
-            return processedGuids;
+            return visitedClasses;
         }
         /// <summary>
         /// Collects this type and every type that descends from it, at any depth, across all
@@ -80,10 +80,10 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
         {
             list.Add(pClass);
             foreach (PDefinition pDef in ont.Definitions) {
-                foreach (PClass pClass2 in pDef.Classes.Values) {
+                foreach (PClass childClass in pDef.Classes.Values) {
                     // The Contains check keeps a cycle in ParentGuid from recursing forever.
-                    if (pClass2.ParentGuid == pClass.Guid && !list.Contains(pClass2)) {
-                        this.buildListAllDecIncThis(pClass2, ont, list);
+                    if (childClass.ParentGuid == pClass.Guid && !list.Contains(childClass)) {
+                        this.buildListAllDecIncThis(childClass, ont, list);
                     }
                 }
             }

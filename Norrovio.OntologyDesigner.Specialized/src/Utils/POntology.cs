@@ -54,11 +54,11 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
             foreach (PDefinition def in ont.Definitions) {
                 combineContentClass(ont, def);
             }
-            foreach (PDefinition def2 in ont.Definitions) {
-                combineContentClassPropertyPositions(ont, def2);
+            foreach (PDefinition def in ont.Definitions) {
+                combineContentClassPropertyPositions(ont, def);
             }
-            foreach (PDefinition def3 in ont.Definitions) {
-                addDefaultPropertyGroupsAndPositions(ont, def3);
+            foreach (PDefinition def in ont.Definitions) {
+                addDefaultPropertyGroupsAndPositions(ont, def);
             }
         }
 

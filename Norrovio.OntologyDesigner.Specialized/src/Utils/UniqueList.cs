@@ -195,11 +195,11 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
             if (_dic.Count == 0) {
                 throw new Exception("List is empty. ");
             }
-            T first = default(T);
+            T last = default(T);
             foreach (var item in _dic.Keys) {
-                first = item;
+                last = item;
             }
-            return first;
+            return last;
         }
 
         public IEnumerator<T> GetEnumerator()

@@ -11,8 +11,8 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers
     {
         public static readonly int PriorityValue = 0;
 
-		public PropertyClassReferenceResolver(PropertyClassReferenceValue propertyClassReferenceValue, string newContentClassGuid)
-			: base(propertyClassReferenceValue, newContentClassGuid, PriorityValue)
+		public PropertyClassReferenceResolver(PropertyClassReferenceValue propertyClassReferenceValue, string newPropertyClassGuid)
+			: base(propertyClassReferenceValue, newPropertyClassGuid, PriorityValue)
 		{
 		}
 

@@ -32,13 +32,13 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 			}
 
 			Ontology.Settings settings = settingsExtractor(instance);
-			var settingInfo = settingInfoProvider(instance);
+			var settingInfos = settingInfoProvider(instance);
 			List<BaseSettingInfo> settingInfoList;
 			// A null description list is treated as empty, so every setting is then reported as
 			// invalid.
-			if (settingInfo != null)
+			if (settingInfos != null)
 			{
-				settingInfoList = settingInfo.ToList();
+				settingInfoList = settingInfos.ToList();
 			}
 			else
 			{
@@ -47,10 +47,10 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 
 			foreach (var setting in settings)
 			{
-				BaseSettingInfo settingInfo2 = (from si in settingInfoList
+				BaseSettingInfo matchingInfo = (from si in settingInfoList
 												where si.Matches(setting)
 												select si).FirstOrDefault();
-				if (settingInfo2 == null)
+				if (matchingInfo == null)
 				{
 					result.Add(new Issue(setting, "Invalid setting for this type of property (open the property to automatically fix this problem)", IssueLevels.Error));
 				}
@@ -58,7 +58,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 				{
 					// A matched description is used up. Two settings matching one description give
 					// an error for the second.
-					settingInfoList.Remove(settingInfo2);
+					settingInfoList.Remove(matchingInfo);
 				}
 			}
 
