@@ -14,12 +14,12 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology {
         /// changes to the underlying collection during iteration shift what is returned.
         /// </summary>
         private ICollectionProxy<T> proxy;
-        private int current;
+        private int currentIndex;
 
         public CollectionProxyEnumerator( ICollectionProxy<T> proxy ) {
             ObjectHelper.CheckNotNull(proxy, "proxy");
             this.proxy = proxy;
-            this.current = -1;
+            this.currentIndex = -1;
         }
 
         /// <summary>
@@ -28,11 +28,11 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology {
         /// </summary>
         public T Current {
             get {
-                if( current < 0 || current >= proxy.Count ) {
+                if( currentIndex < 0 || currentIndex >= proxy.Count ) {
                     return default(T);
                 }
 
-                return proxy.GetItem(current);
+                return proxy.GetItem(currentIndex);
             }
         }
 
@@ -44,23 +44,23 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology {
 
         object IEnumerator.Current {
             get {
-                if( current < 0 || current >= proxy.Count ) {
+                if( currentIndex < 0 || currentIndex >= proxy.Count ) {
                     return default(T);
                 }
 
-                return proxy.GetItem(current);
+                return proxy.GetItem(currentIndex);
             }
         }
 
         public bool MoveNext() {
-            ++current;
+            ++currentIndex;
             // Index starts at -1, so the first MoveNext lands on 0; an empty collection returns
             // false immediately.
-            return current < proxy.Count;
+            return currentIndex < proxy.Count;
         }
 
         public void Reset() {
-            current = -1;        
+            currentIndex = -1;        
         }
     }
 }

@@ -55,11 +55,11 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
             // A read-only value must sit inside an enumeration. Anything else means the ontology
             // tree is inconsistent.
             if (enumeration == null) throw new InvalidOperationException("Internal error: corrupted ontology structure!");
-            var c = context.Definition.EnumerationChanges.Where(ec => ec.ChangedEnumeration.Value == enumeration).FirstOrDefault();
+            var enumerationChange = context.Definition.EnumerationChanges.Where(ec => ec.ChangedEnumeration.Value == enumeration).FirstOrDefault();
             // With no change for the enumeration, change stays null and the value's own
             // translations are used.
-            if (c != null)
-                change = c.ValueChanges.Where(vc => vc.ChangedEnumerationValue.Value == value).FirstOrDefault();
+            if (enumerationChange != null)
+                change = enumerationChange.ValueChanges.Where(vc => vc.ChangedEnumerationValue.Value == value).FirstOrDefault();
         }
 
         private Specialized.Ontology.EnumerationValueChange change;

@@ -51,8 +51,8 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 				throw new ArgumentException( "property");
 			}
 
-			ContentClass propertyClass = property.Traverse( p => p.ParentCollection as Properties ).Traverse( p => p.Parent as ContentClass );
-			if ( propertyClass == null)
+			ContentClass ownerClass = property.Traverse( p => p.ParentCollection as Properties ).Traverse( p => p.Parent as ContentClass );
+			if ( ownerClass == null)
 			{
 				throw new InvalidOperationException ( "Internal error: corrupted ontology structure!" );
 			}
@@ -64,13 +64,13 @@ namespace Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology
 			// First finds the change record for the owning class, then the record for this
 			// property within it. If either is missing, the proxy falls back to the built-in
 			// values.
-			var ccChange = (from ccchange in this.context.Definition.ContentClassChanges
-							where ccchange.ChangedClass.Value == propertyClass
-							select ccchange).FirstOrDefault();
+			var classChange = (from cc in this.context.Definition.ContentClassChanges
+							where cc.ChangedClass.Value == ownerClass
+							select cc).FirstOrDefault();
 
-			if ( ccChange != null )
+			if ( classChange != null )
 			{
-				var propChange = ( from propertyChange in ccChange.PropertyChanges
+				var propChange = ( from propertyChange in classChange.PropertyChanges
 									where propertyChange.ChangedProperty.Value == property
 									select propertyChange ).FirstOrDefault();
 				if ( propChange != null )
