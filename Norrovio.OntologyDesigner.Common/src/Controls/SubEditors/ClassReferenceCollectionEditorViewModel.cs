@@ -86,9 +86,9 @@ namespace Norrovio.OntologyDesigner.Common.Controls.SubEditors
             if (found)
                 return;
 
-            ContentClassReference c_ref = new ContentClassReference(false);
-            c_ref.ReferencedClass.Value = selectedClass.ContentClass;
-            data.Add(new ClassReferenceProxy(c_ref));
+            ContentClassReference reference = new ContentClassReference(false);
+            reference.ReferencedClass.Value = selectedClass.ContentClass;
+            data.Add(new ClassReferenceProxy(reference));
         }
 
         private void DoRemoveClass()

@@ -49,10 +49,10 @@ namespace Norrovio.OntologyDesigner.Common.Controls.SubEditors {
 			if(data.Any(r => r.ProxiedObject.ReferencedRelation.Value == selectedRelation.Relation))
 				return;	// Contains already
 
-			RelationReference cref = new RelationReference(false);
-			cref.ReferencedRelation.Value = selectedRelation.Relation;
+			RelationReference reference = new RelationReference(false);
+			reference.ReferencedRelation.Value = selectedRelation.Relation;
 
-			data.Add(new RelationReferenceProxy(cref));
+			data.Add(new RelationReferenceProxy(reference));
 		}
 
 		/// <summary>

@@ -264,8 +264,8 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
         private void RemoveConnections(BaseNodeData removed) {
             // The matches are copied to a list first, because the loop removes from connections
             // while it goes.
-            List<BaseConnectionData> ds = this.connections.Where(c => c.DestinationSlot.Parent == removed || c.SourceSlot.Parent == removed).ToList();
-            foreach (BaseConnectionData connection in ds) {
+            List<BaseConnectionData> affectedConnections = this.connections.Where(c => c.DestinationSlot.Parent == removed || c.SourceSlot.Parent == removed).ToList();
+            foreach (BaseConnectionData connection in affectedConnections) {
                 // Controls are told before the connection leaves the list and is disposed, so they
                 // can still read its slots.
                 DoNotifyConnectionRemoving(connection);
@@ -281,8 +281,8 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
         private void RemoveConnections(BaseSlotData removed) {
             // This works like the node overload but keys on a single slot. It is used when a
             // property's slot goes away.
-            List<BaseConnectionData> ds = this.connections.Where(c => c.DestinationSlot == removed || c.SourceSlot == removed).ToList();
-            foreach (BaseConnectionData connection in ds) {
+            List<BaseConnectionData> affectedConnections = this.connections.Where(c => c.DestinationSlot == removed || c.SourceSlot == removed).ToList();
+            foreach (BaseConnectionData connection in affectedConnections) {
                 DoNotifyConnectionRemoving(connection);
                 connections.Remove(connection);
                 connection.Dispose();
@@ -487,9 +487,9 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
             items.Remove(node);
             
             // remove the object from diagram items
-            BaseDiagramItem diagramToRemove = this.diagram.Items.Where(i => i.ObjectGuid.Value.Equals(guid)).SingleOrDefault();
-            if (diagramToRemove != null)
-                this.diagram.Items.Remove(diagramToRemove);
+            BaseDiagramItem diagramItemToRemove = this.diagram.Items.Where(i => i.ObjectGuid.Value.Equals(guid)).SingleOrDefault();
+            if (diagramItemToRemove != null)
+                this.diagram.Items.Remove(diagramItemToRemove);
         }
 
         void IDiagramEditorController.RequestDeleteConnection(long connectionUID) {
@@ -1073,9 +1073,9 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
             }
 
             // remove the object from diagram items
-            BaseDiagramItem diagramToRemove = this.diagram.Items.Where(i => i.ObjectGuid.Value == @class.Guid.Value).SingleOrDefault();
-            if (diagramToRemove != null)
-                this.diagram.Items.Remove(diagramToRemove);
+            BaseDiagramItem diagramItemToRemove = this.diagram.Items.Where(i => i.ObjectGuid.Value == @class.Guid.Value).SingleOrDefault();
+            if (diagramItemToRemove != null)
+                this.diagram.Items.Remove(diagramItemToRemove);
         }
 
         /// <summary>
@@ -1096,9 +1096,9 @@ namespace Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Control
             }
 
             // remove the object from diagram items
-            BaseDiagramItem diagramToRemove = this.diagram.Items.Where(i => i.ObjectGuid.Value == relation.Guid.Value).SingleOrDefault();
-            if (diagramToRemove != null)
-                this.diagram.Items.Remove(diagramToRemove);
+            BaseDiagramItem diagramItemToRemove = this.diagram.Items.Where(i => i.ObjectGuid.Value == relation.Guid.Value).SingleOrDefault();
+            if (diagramItemToRemove != null)
+                this.diagram.Items.Remove(diagramItemToRemove);
         }
 
         public void NotifyPropertyAdded(ContentClass @class, Property property) {
