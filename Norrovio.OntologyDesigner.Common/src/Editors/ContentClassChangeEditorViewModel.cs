@@ -130,9 +130,9 @@ namespace Norrovio.OntologyDesigner.Common.Editors
         /// <summary>
         /// Every read creates a new ContentClassInfo.
         /// </summary>
-        public ContentClassInfo InheritGuid { get { return new ContentClassInfo((change.ChangedClass.Value.InheritGuid as BaseTypedValue<ContentClass>).Value); } }
+        public ContentClassInfo InheritGuid { get { return new ContentClassInfo(change.ChangedClass.Value.InheritGuid.Value); } }
 
-        public ContentClassInfo ReplaceClass { get { return new ContentClassInfo((change.ChangedClass.Value.ReplaceClass as BaseTypedValue<ContentClass>).Value); } }
+        public ContentClassInfo ReplaceClass { get { return new ContentClassInfo(change.ChangedClass.Value.ReplaceClass.Value); } }
 
         public Globalization Globalization { get { return change.Globalization; } }
 

@@ -135,8 +135,8 @@ namespace Norrovio.OntologyDesigner.Common.Editors {
 
             // An existing override for the field is reused, so opening twice never creates a
             // second change.
-            var newChange = contentClass.InheritedPropertyChanges.FirstOrDefault(c => c.ChangedProperty.Value == selectedProperty.ProxiedObject) as InheritedPropertyChange;
-            if (newChange == null) newChange = editorDispatcher.CreatePropertyChangeFor(selectedProperty.ProxiedObject, contentClass) as InheritedPropertyChange;
+            var newChange = contentClass.InheritedPropertyChanges.FirstOrDefault(c => c.ChangedProperty.Value == selectedProperty.ProxiedObject);
+            if (newChange == null) newChange = editorDispatcher.CreatePropertyChangeFor(selectedProperty.ProxiedObject, contentClass);
 
             editorDispatcher.OpenItem(newChange);
 

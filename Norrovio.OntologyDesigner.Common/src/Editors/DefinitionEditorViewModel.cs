@@ -44,7 +44,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors
         public bool CanEdit
         {
             // This assumes the definition's metadata is a DefinitionMetadata.
-            get { return !(((Definition)definition).Metadata as DefinitionMetadata).IsReadOnly; }
+            get { return !(definition.Metadata as DefinitionMetadata).IsReadOnly; }
         }
 
         public string Name

@@ -78,7 +78,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors
         public bool CanEdit
         {
             // This assumes the relation's metadata is a DefinitionMetadata.
-            get { return !(((Base.Ontology.BaseObject)relation).Metadata as DefinitionMetadata).IsReadOnly; }
+            get { return !(relation.Metadata as DefinitionMetadata).IsReadOnly; }
         }
 
         public Globalization Globalization

@@ -18,14 +18,14 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies
             this.value = TimeSpanHelper.ToUnit(dataValue.DefaultValue.Value, this.timeUnit);
         }
         private DateTimeDataValue dataValue;
-        public override string Name { get { return (dataValue as BaseDataValue).Name.Value; } set { (dataValue as BaseDataValue).Name.Value = value; OnPropertyChanged("Name"); } }
+        public override string Name { get { return dataValue.Name.Value; } set { dataValue.Name.Value = value; OnPropertyChanged("Name"); } }
         /// <summary>
         /// Cached in the display unit. It is only written back to the model through FromUnit, and
         /// model changes made elsewhere are not picked up here.
         /// </summary>
         private double value;
         public double Value { get { return value; } set { this.value = value; dataValue.DefaultValue.Value = TimeSpanHelper.FromUnit(timeUnit, this.value); OnPropertyChanged("Value"); } }
-        public bool Indexed { get { return (dataValue as BaseDataValue).Indexed.Value; } set { (dataValue as BaseDataValue).Indexed.Value = value; OnPropertyChanged("Indexed"); } }
+        public bool Indexed { get { return dataValue.Indexed.Value; } set { dataValue.Indexed.Value = value; OnPropertyChanged("Indexed"); } }
         private TimeUnits timeUnit;
 
         /// <summary>
@@ -34,6 +34,6 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies
         /// </summary>
         public TimeUnits Unit { get { return this.timeUnit; } set { this.timeUnit = value; dataValue.DefaultValue.Value = TimeSpanHelper.FromUnit(timeUnit, this.value); OnPropertyChanged("Unit"); } }
 
-        public override string Key { get { return (dataValue as BaseDataValue).Key.Value; } }
+        public override string Key { get { return dataValue.Key.Value; } }
     }
 }

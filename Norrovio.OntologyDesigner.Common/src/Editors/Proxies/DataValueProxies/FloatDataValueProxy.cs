@@ -15,10 +15,10 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.DataValueProxies
             this.dataValue = dataValue;
         }
         private FloatDataValue dataValue;
-        public override string Name { get { return (dataValue as BaseDataValue).Name.Value; } set { (dataValue as BaseDataValue).Name.Value = value; OnPropertyChanged("Name"); } }
+        public override string Name { get { return dataValue.Name.Value; } set { dataValue.Name.Value = value; OnPropertyChanged("Name"); } }
 
         public float DefaultValue { get { return dataValue.DefaultValue.Value; } set { dataValue.DefaultValue.Value = value; OnPropertyChanged("DefaultValue"); } }
-        public bool Indexed { get { return (dataValue as BaseDataValue).Indexed.Value; } set { (dataValue as BaseDataValue).Indexed.Value = value; OnPropertyChanged("Indexed"); } }
-        public override string Key { get { return (dataValue as BaseDataValue).Key.Value; } }
+        public bool Indexed { get { return dataValue.Indexed.Value; } set { dataValue.Indexed.Value = value; OnPropertyChanged("Indexed"); } }
+        public override string Key { get { return dataValue.Key.Value; } }
     }
 }

@@ -66,7 +66,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
         public override BaseSetting CreateSetting()
         {
             DimensionSetting setting = new DimensionSetting(false);
-            (setting as BaseSetting).Key.Value = base.Key;
+            setting.Key.Value = base.Key;
             // The new setting starts from the effective value the editor currently shows, which is
             // the inherited or default value at this point because no setting exists yet.
             setting.Value.Value = new Unit(this.DimensionValue, this.DimensionUnitType);
@@ -188,7 +188,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
         public override BaseSetting CreateSetting()
         {
             EnumerationReferenceSetting setting = new EnumerationReferenceSetting(false);
-            (setting as BaseSetting).Key.Value = base.Key;
+            setting.Key.Value = base.Key;
             // A new reference setting always starts empty and does not copy the inherited
             // reference, unlike the value proxies, which seed from GetDefaultValue.
             setting.Value.Value = null;
@@ -281,7 +281,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
         public override BaseSetting CreateSetting()
         {
             EnumerationSetting setting = new EnumerationSetting(false);
-            (setting as BaseSetting).Key.Value = base.Key;
+            setting.Key.Value = base.Key;
             // The new setting is seeded with the inherited or default value even if that value is
             // not in availableValues; only the Value setter checks membership.
             setting.Value.Value = this.GetDefaultValue();
@@ -414,7 +414,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
         public override BaseSetting CreateSetting()
         {
             InnerContentClassReferenceSetting setting = new InnerContentClassReferenceSetting(false);
-            (setting as BaseSetting).Key.Value = base.Key;
+            setting.Key.Value = base.Key;
             // A new class reference setting always starts empty and does not copy the inherited
             // class.
             setting.Value.Value = null;
@@ -535,7 +535,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
         public override BaseSetting CreateSetting()
         {
             IntSetting setting = new IntSetting(false);
-            (setting as BaseSetting).Key.Value = base.Key;
+            setting.Key.Value = base.Key;
             // When there is no inherited setting, the seed is the constructor default, which for
             // an int can be 0.
             setting.Value.Value = this.GetDefaultValue();
@@ -616,7 +616,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
         public override BaseSetting CreateSetting()
         {
             LongStringSetting setting = new LongStringSetting(false);
-            (setting as BaseSetting).Key.Value = base.Key;
+            setting.Key.Value = base.Key;
             // The seed may be null when neither an inherited setting nor a default string exists.
             setting.Value.Value = this.GetDefaultValue();
             return setting;
@@ -677,7 +677,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
             // Returns the first setting on the changed property whose key matches the sender, and
             // the type is not checked here; each proxy's GetDefaultValue discards a setting of the
             // wrong type and falls back to its own default.
-            BaseSetting setting = Enumerable.FirstOrDefault<BaseSetting>(this.GetSettings(this.editedChange.ChangedProperty.Value), (Func<BaseSetting, bool>) (s => (s.Key.Value == sender.Key)));
+            BaseSetting setting = this.GetSettings(this.editedChange.ChangedProperty.Value).FirstOrDefault(s => s.Key.Value == sender.Key);
             if (setting != null)
             {
                 value = setting;

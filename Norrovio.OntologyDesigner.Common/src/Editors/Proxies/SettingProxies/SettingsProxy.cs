@@ -138,7 +138,6 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
 					}
 					else if (availableSetting is RelationReferencesSettingInfo) {
 						RelationReferencesSettingInfo castInfo = availableSetting as RelationReferencesSettingInfo;
-						List<RelationInfo> availableRelations = this.availableRelations.ToList ();
 						settingProxy = new RelationReferencesSettingProxy (this, castInfo.Key, castInfo.IsEditable && !isReadOnly, castInfo.Title, castInfo.Description,
 																castInfo.Link, this.availableRelations);
 						settingProxies.Add (settingProxy);
@@ -252,7 +251,7 @@ namespace Norrovio.OntologyDesigner.Common.Editors.Proxies.SettingProxies
 			if (metadata.IsReadOnly)
 				throw new InvalidOperationException ("Internal error: settings should be unchangable if definition is native or template!");
 
-			BaseSettingProxy settingProxy = (BaseSettingProxy)sender;
+			BaseSettingProxy settingProxy = sender;
 			if (newValue) {
 				// The setting is added to the list and then bound to the proxy. A key already
 				// present throws, so the list never holds two settings with the same key.
