@@ -66,11 +66,9 @@ namespace Norrovio.OntologyDesigner.Common
 
             // Every TreeDisplayKinds member needs a DescriptionAttribute. A missing attribute, or
             // a value with no named member, makes one of the [0] lookups throw.
-            string result = ((DescriptionAttribute)
+            return ((DescriptionAttribute)
             (typeof(TreeDisplayKinds).GetMember(kind.ToString())[0].GetCustomAttributes(typeof(DescriptionAttribute), false))[0]).
             Description;
-
-            return result;
         }
         #endregion
 

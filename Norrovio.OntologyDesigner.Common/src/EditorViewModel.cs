@@ -2335,7 +2335,6 @@ namespace Norrovio.OntologyDesigner.Common
                     .Where(cc => !String.IsNullOrWhiteSpace(cc.Namespace.Value))
                     .Select(cc => cc.Namespace.Value)
                     .OrderBy(n => n)
-                    .Select(n => n)
                     .FirstOrDefault() ?? "MySite";
 
                 // The alphabetically first non-blank project namespace wins. For example, with
@@ -2684,7 +2683,7 @@ namespace Norrovio.OntologyDesigner.Common
                     return;
                 }
 
-                throw new InvalidOperationException(StringHelper.FillWith("Internal error: adding element of type {0} is currently unsupported!", addedObject.GetType()).ToString());
+                throw new InvalidOperationException(StringHelper.FillWith("Internal error: adding element of type {0} is currently unsupported!", addedObject.GetType()));
             }
         }
 
@@ -2739,7 +2738,7 @@ namespace Norrovio.OntologyDesigner.Common
                     return;
                 }
 
-                throw new InvalidOperationException(StringHelper.FillWith("Internal error: adding element of type {0} (to parent {1}) is currently unsupported!", addedObject.GetType().ToString(), parent.GetType().ToString()).ToString());
+                throw new InvalidOperationException(StringHelper.FillWith("Internal error: adding element of type {0} (to parent {1}) is currently unsupported!", addedObject.GetType(), parent.GetType()));
             }
         }
 

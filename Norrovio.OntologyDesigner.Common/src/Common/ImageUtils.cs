@@ -38,10 +38,9 @@ namespace Norrovio.OntologyDesigner.Common.Common {
 
         public static string GeneratePropertyIconKey(Property property) {
             // Falls back to the generic "PropertyIcon" when the property is null or its class
-            // reference is not set. The cast assumes PropertyClassGuid is a
-            // BaseTypedValue<PropertyClass>; any other type throws InvalidCastException.
-            return property != null && ((BaseTypedValue<PropertyClass>)property.PropertyClassGuid).Value != null
-                ? GeneratePropertyClassIconKey(((BaseTypedValue<PropertyClass>)property.PropertyClassGuid).Value)
+            // reference is not set.
+            return property != null && property.PropertyClassGuid.Value != null
+                ? GeneratePropertyClassIconKey(property.PropertyClassGuid.Value)
                 : "PropertyIcon";
         }
 

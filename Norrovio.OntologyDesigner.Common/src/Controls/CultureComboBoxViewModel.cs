@@ -70,8 +70,7 @@ namespace Norrovio.OntologyDesigner.Common.Controls
                 // The first match wins. An LCID that is not in the list clears the selection, so
                 // the getter then returns -1 instead of the value that was set.
                 var source = from cd in cultureDescriptions where cd.LCID == value select cd;
-                var sd = source.FirstOrDefault<CultureDescription>();
-                selectedDescription = sd;
+                selectedDescription = source.FirstOrDefault<CultureDescription>();
                 // This is raised even when the value is unchanged. The owning control depends on
                 // dependency property equality to end the round trip.
                 OnPropertyChanged("LCID");

@@ -82,9 +82,8 @@ namespace Norrovio.OntologyDesigner.Common.Controls.SubEditors
 
         private void GlobalizationChanged()
         {
-            // The cast to object compares references, bypassing any == overload on Globalization.
             // Each non-null value is wrapped in a new GlobalizationProxy.
-            Model.Globalization = ((object)Globalization != null) ? new Editors.Proxies.GlobalizationProxy(Globalization) : null;
+            Model.Globalization = (Globalization != null) ? new Editors.Proxies.GlobalizationProxy(Globalization) : null;
         }
 
         #endregion

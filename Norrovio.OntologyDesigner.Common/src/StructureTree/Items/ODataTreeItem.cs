@@ -11,7 +11,7 @@ namespace Norrovio.OntologyDesigner.Common.StructureTree.Items
         /// construction throws a NullReferenceException.
         /// </summary>
         public ODataTreeItem(OData oData, string newIconResourceKey, bool sortChildren = true) :
-            base((((Norrovio.OntologyDesigner.Base.Ontology.BaseObject)oData).Metadata as DefinitionMetadata).IsNative, (((Norrovio.OntologyDesigner.Base.Ontology.BaseObject)oData).Metadata as DefinitionMetadata).IsTemplate, newIconResourceKey, sortChildren)
+            base((oData.Metadata as DefinitionMetadata).IsNative, (oData.Metadata as DefinitionMetadata).IsTemplate, newIconResourceKey, sortChildren)
         {
             this.oData = oData;
         }
