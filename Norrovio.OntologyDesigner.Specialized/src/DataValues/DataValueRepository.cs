@@ -28,9 +28,8 @@ namespace Norrovio.OntologyDesigner.Specialized.DataValues
             
             var result = new List<DataValueRequirement>();
 
-            // The cast goes through the numeric value, so a value with no named member falls
-            // through the switch and yields an empty list.
-            var baseClass = (PropertyBaseClassTypes)basePropertyClass.BaseClass.Value;
+            // A value with no named member falls through the switch and yields an empty list.
+            var baseClass = basePropertyClass.BaseClass.Value;
             switch (baseClass)
             {
                 // Every single-value kind uses the key "Value"; only the stored type changes, and

@@ -50,7 +50,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Settings
 				if ((child as System.Xml.XmlNode).Name == "Condition")
 				{
 					Condition condition = Condition.Create(child as System.Xml.XmlNode);
-					(description as Description).conditions.Add(condition);
+					description.conditions.Add(condition);
 				}
 			}
 
@@ -64,12 +64,12 @@ namespace Norrovio.OntologyDesigner.Specialized.Settings
 
 		public IEnumerator<Condition> GetEnumerator()
 		{
-			return (conditions as IEnumerable<Condition>).GetEnumerator();
+			return conditions.GetEnumerator();
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
-			return (conditions as System.Collections.IEnumerable).GetEnumerator();
+			return conditions.GetEnumerator();
 		}
 
 		#endregion

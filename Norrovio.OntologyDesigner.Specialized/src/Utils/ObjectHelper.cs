@@ -16,13 +16,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
 				return null;
 			}
 
-			var val = Step(obj);
-			if (val is U) {
-				return val as U;
-			}
-			else {
-				return null;
-			}
+			return Step(obj);
 		}
 
 		/// <summary>

@@ -135,9 +135,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
                 sb.Append("Versions");
                 sb.Append(")");
             sb.Append(")");
-            PropertyPositions newProp = PropertyPositions.Parse(sb.ToString());
-
-            return newProp;
+            return PropertyPositions.Parse(sb.ToString());
         }
 
         /// <summary>
@@ -174,8 +172,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Utils
                 }
             }
 
-            PropertyPositions newProp = PropertyPositions.Parse(sb.ToString());
-            return newProp;
+            return PropertyPositions.Parse(sb.ToString());
         }
 
         /// <summary>

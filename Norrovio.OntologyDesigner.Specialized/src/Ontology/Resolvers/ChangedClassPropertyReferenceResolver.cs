@@ -26,9 +26,9 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers
 			// Walks value -> PropertyChange -> PropertyChanges -> ContentClassChange; any break in
 			// that chain fails construction.
 			classChange = value.
-				Traverse(p => (((BaseValue)p).Owner as PropertyChange)).
+				Traverse(p => (p.Owner as PropertyChange)).
 				Traverse(p => (p.ParentCollection as PropertyChanges)).
-				Traverse(p => (((BaseSubItem)p).Parent as ContentClassChange));
+				Traverse(p => (p.Parent as ContentClassChange));
 
 			if (classChange == null) {
 				throw new ArgumentException("Invalid internal structure", "value");

@@ -24,9 +24,9 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers
 			// Expected chain: value -> EnumerationValueChange -> EnumerationValueChanges ->
 			// EnumerationChange; otherwise the constructor throws.
 			enumerationChange = value.
-				Traverse(p => (((BaseValue)p).Owner as EnumerationValueChange)).
+				Traverse(p => (p.Owner as EnumerationValueChange)).
 				Traverse(p => (p.ParentCollection as EnumerationValueChanges)).
-				Traverse(p => (((BaseSubItem)p).Parent as EnumerationChange));
+				Traverse(p => (p.Parent as EnumerationChange));
 
 			if (enumerationChange == null) {
 				throw new ArgumentException("Invalid internal structure", "value");

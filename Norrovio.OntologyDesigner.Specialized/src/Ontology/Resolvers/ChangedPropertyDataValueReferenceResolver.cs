@@ -25,9 +25,9 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.Resolvers
             // Expected chain: value -> DataValueChange -> DataValueChanges -> PropertyChange; any
             // other structure throws.
             propertyChange = value.
-                Traverse(p => (((BaseValue)p).Owner as DataValueChange)).
+                Traverse(p => (p.Owner as DataValueChange)).
                 Traverse(p => (p.ParentCollection as DataValueChanges)).
-                Traverse(p => (((BaseSubItem)p).Parent as PropertyChange));
+                Traverse(p => (p.Parent as PropertyChange));
 
 			if (propertyChange == null) {
 				throw new ArgumentException("Invalid internal structure", "value");

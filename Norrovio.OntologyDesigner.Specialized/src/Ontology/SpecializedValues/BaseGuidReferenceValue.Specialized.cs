@@ -104,8 +104,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 				{
 					// Text that is not a valid Guid leaves storedGuid empty, but the raw text is
 					// still passed to DoLoad.
-					Guid newGuid = new Guid(xmlNode.InnerText);
-					storedGuid = newGuid;
+					storedGuid = new Guid(xmlNode.InnerText);
 				}
 				catch
 				{
@@ -156,7 +155,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Ontology.SpecializedValues
 				}
 				else if (baseGuidReferenceValueObj.Value != null && this.Value != null)
 				{
-					Guid objGuid = (obj as BaseGuidReferenceValue<T>).Value.Guid.Value;
+					Guid objGuid = baseGuidReferenceValueObj.Value.Guid.Value;
 					Guid currentGuid = this.Value.Guid.Value;
 					return objGuid.Equals(currentGuid);
 				}

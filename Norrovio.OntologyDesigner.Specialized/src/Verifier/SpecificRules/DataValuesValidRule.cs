@@ -31,7 +31,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
                     // reported one by one.
                     if (matchingRequirement == null)
                     {
-                        issues.Add(new Issue(dataValue as Ontology.BaseDataValue, "Invalid DataValue for this type of property (open the property to automatically fix this problem)", IssueLevels.Error));
+                        issues.Add(new Issue(dataValue, "Invalid DataValue for this type of property (open the property to automatically fix this problem)", IssueLevels.Error));
                     }
                     else
                     {

@@ -13,7 +13,7 @@ namespace Norrovio.OntologyDesigner.Specialized.Verifier.SpecificRules
 			// the error is reported once.
 			if (instance.PropertyClassGuid.Value == null)
 			{
-				issues.Add(new Issue(instance as Ontology.Property, "Property does not have its property class set!", IssueLevels.Error));
+				issues.Add(new Issue(instance, "Property does not have its property class set!", IssueLevels.Error));
 			}
 			return issues;
 		}
