@@ -47,7 +47,7 @@ namespace Norrovio.OntologyDesigner.Base.Ontology
             foreach (int step in path)
             {
                 BaseItemCollection collection = current as BaseItemCollection;
-                current = collection != null ? collection.ItemAt(step) : (BaseValueItemContainer)current.SubItemList[step];
+                current = collection != null ? collection.ItemAt(step) : current.SubItemList[step];
             }
             return current;
         }
