@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Norrovio.OntologyDesigner.Common.EditorDependencies;
 using Norrovio.OntologyDesigner.Common.PythonAPI;
+using Norrovio.OntologyDesigner.Specialized.Ontology;
 
 namespace Norrovio.OntologyDesigner.Tests.Common
 {
@@ -20,12 +21,12 @@ namespace Norrovio.OntologyDesigner.Tests.Common
         public OntologyFiles()
         {
             Directory.CreateDirectory(Folder);
-            Write("native.definition", Definition("Native", 2, "9d5d1f3e-0c57-4c36-9b3b-6a3f1d4a2b01",
+            Write("native.definition", Definition("Native", DefinitionTypes.Native, "9d5d1f3e-0c57-4c36-9b3b-6a3f1d4a2b01",
                 "<PropertyClasses><PropertyClass Guid=\"" + ShortStringGuid + "\"><BaseClass>-4</BaseClass><ClassName>ShortStringPropertyClass</ClassName><Name>ShortString</Name></PropertyClass></PropertyClasses>" +
                 "<ContentClasses>" + Class(RootGuid, "HierarchicalContent", null, "") + "</ContentClasses>"));
-            Write("template.definition", Definition("Template", 0, "2f0b8d7a-5e1c-4f8e-a3f4-1b2c3d4e5f02",
+            Write("template.definition", Definition("Template", DefinitionTypes.External, "2f0b8d7a-5e1c-4f8e-a3f4-1b2c3d4e5f02",
                 "<ContentClasses>" + Class("5a0e6b1c-3d2f-4e8a-9b7c-0d1e2f3a4b03", "Page", RootGuid, "") + "</ContentClasses>"));
-            Write("site.definition", Definition("Site", 1, "4c3b2a19-8f7e-4d6c-b5a4-3e2d1c0b9a04",
+            Write("site.definition", Definition("Site", DefinitionTypes.Local, "4c3b2a19-8f7e-4d6c-b5a4-3e2d1c0b9a04",
                 "<ContentClasses>" +
                 Class("6b5a4938-2716-4e5d-8c4b-3a2918070605", "Article", "8d7c6b5a-4938-4271-a6e5-d4c3b2a19006", "") +
                 Class("8d7c6b5a-4938-4271-a6e5-d4c3b2a19006", "News", "5a0e6b1c-3d2f-4e8a-9b7c-0d1e2f3a4b03",
@@ -49,9 +50,9 @@ namespace Norrovio.OntologyDesigner.Tests.Common
             File.WriteAllText(this[name], text);
         }
 
-        public static string Definition(string name, int type, string guid, string body)
+        public static string Definition(string name, DefinitionTypes type, string guid, string body)
         {
-            return "<Definition Name=\"" + name + "\" Type=\"" + type + "\" Guid=\"" + guid + "\">" + body + "</Definition>";
+            return "<Definition Name=\"" + name + "\" Type=\"" + (int)type + "\" Guid=\"" + guid + "\">" + body + "</Definition>";
         }
 
         private static string Class(string guid, string name, string baseGuid, string body)

@@ -36,12 +36,12 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
 
         public EditorJobTests()
         {
-            files.Write("native.definition", OntologyFiles.Definition("Native", 2, "9d5d1f3e-0c57-4c36-9b3b-6a3f1d4a2b01",
-                "<PropertyClasses>" + PropertyClass(OntologyFiles.ShortStringGuid, -4, "ShortString") + PropertyClass(CheckBoxGuid, -1, "CheckBox") +
-                PropertyClass(ParentRelationGuid, -27, "ParentRelation") + "</PropertyClasses>" +
+            files.Write("native.definition", OntologyFiles.Definition("Native", DefinitionTypes.Native, "9d5d1f3e-0c57-4c36-9b3b-6a3f1d4a2b01",
+                "<PropertyClasses>" + PropertyClass(OntologyFiles.ShortStringGuid, PropertyBaseClassTypes.ShortTextProperty, "ShortString") + PropertyClass(CheckBoxGuid, PropertyBaseClassTypes.CheckBoxProperty, "CheckBox") +
+                PropertyClass(ParentRelationGuid, PropertyBaseClassTypes.ParentRelation, "ParentRelation") + "</PropertyClasses>" +
                 "<ContentClasses><ContentClass Guid=\"" + OntologyFiles.RootGuid + "\" ClassName=\"HierarchicalContent\" Namespace=\"Site\"><ClassType>1</ClassType></ContentClass></ContentClasses>" +
                 "<Enumerations><Enumeration Guid=\"" + SizeGuid + "\"><CodeName>Size</CodeName><Values><Value Guid=\"0d000000-0000-0000-0000-000000000004\"><CodeName>Small</CodeName><Value>1</Value></Value></Values></Enumeration></Enumerations>"));
-            files.Write("site.definition", OntologyFiles.Definition("Site", 1, "4c3b2a19-8f7e-4d6c-b5a4-3e2d1c0b9a04",
+            files.Write("site.definition", OntologyFiles.Definition("Site", DefinitionTypes.Local, "4c3b2a19-8f7e-4d6c-b5a4-3e2d1c0b9a04",
                 "<ContentClasses>" +
                 "<ContentClass Guid=\"0e000000-0000-0000-0000-000000000001\" ClassName=\"News\" Namespace=\"Site\"><ClassType>1</ClassType><InheritGuid>5a0e6b1c-3d2f-4e8a-9b7c-0d1e2f3a4b03</InheritGuid>" +
                 "<Properties><Property Guid=\"0e000000-0000-0000-0000-000000000002\"><CodeName>Title</CodeName><PropertyClassGuid>" + OntologyFiles.ShortStringGuid + "</PropertyClassGuid></Property>" +
@@ -69,9 +69,9 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
             files.Dispose();
         }
 
-        private static string PropertyClass(string guid, int baseClass, string name)
+        private static string PropertyClass(string guid, PropertyBaseClassTypes baseClass, string name)
         {
-            return "<PropertyClass Guid=\"" + guid + "\"><BaseClass>" + baseClass + "</BaseClass><ClassName>" + name + "PropertyClass</ClassName><Name>" + name + "</Name></PropertyClass>";
+            return "<PropertyClass Guid=\"" + guid + "\"><BaseClass>" + (int)baseClass + "</BaseClass><ClassName>" + name + "PropertyClass</ClassName><Name>" + name + "</Name></PropertyClass>";
         }
 
         private ContentClass Class(string name)
