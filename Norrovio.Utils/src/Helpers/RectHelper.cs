@@ -1,7 +1,3 @@
-using IO = System.IO;
-using Lin = System.Linq;
-using Text = System.Text;
-using Thrd = System.Threading;
 using Win = System.Windows;
 
 namespace Norrovio.Utils.Helpers
