@@ -16,7 +16,7 @@ using Norrovio.OntologyDesigner.Common.Utils;
 using Norrovio.OntologyDesigner.Specialized.Ontology;
 using Norrovio.OntologyDesigner.Tests.Common;
 using Xunit;
-using Api = Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology;
+using ScriptProxies = Norrovio.OntologyDesigner.Common.PythonAPI.Proxy.Ontology;
 
 namespace Norrovio.OntologyDesigner.Tests.Jobs
 {
@@ -219,9 +219,9 @@ namespace Norrovio.OntologyDesigner.Tests.Jobs
         public void ScriptsReadANativeEnumerationWithTheProjectsChangeOverIt()
         {
             var context = new ProxyContext(document.NativeDefinition, document.Definition, document.Templates, document.SettingsRepository);
-            var size = Api.DefinitionProxy.Create(document.NativeDefinition, context).Enumerations.Single();
+            var size = ScriptProxies.DefinitionProxy.Create(document.NativeDefinition, context).Enumerations.Single();
 
-            Assert.Equal("Groesse", ((Api.GlobalizationProxy)size.Globalization).GetItem(0).Name);
+            Assert.Equal("Groesse", ((ScriptProxies.GlobalizationProxy)size.Globalization).GetItem(0).Name);
             Assert.Equal("Small", size.Values.Single().CodeName);
         }
 

@@ -13,12 +13,12 @@ namespace Norrovio.OntologyDesigner.Tests.Views
 {
     public class ResourceTests
     {
-        private static readonly Assembly Common = typeof(Norrovio.OntologyDesigner.Common.Document).Assembly;
+        private static readonly Assembly CommonAssembly = typeof(Norrovio.OntologyDesigner.Common.Document).Assembly;
 
         [Fact]
         public void ThePythonHighlightingLoadsAsTheScriptEditorsLoadIt()
         {
-            using (Stream s = Common.GetManifestResourceStream("Norrovio.OntologyDesigner.Common.Resources.Python.xshd"))
+            using (Stream s = CommonAssembly.GetManifestResourceStream("Norrovio.OntologyDesigner.Common.Resources.Python.xshd"))
             {
                 var definition = (XshdHighlightingDefinition)HighlightingLoader.Load(new XmlTextReader(s), HighlightingManager.Instance);
                 Assert.Equal("Python", definition.Name);
@@ -32,11 +32,11 @@ namespace Norrovio.OntologyDesigner.Tests.Views
             // The names the diagram control and the pack URIs of Editor, BaseDialogWindow and DocumentationProvider give.
             foreach (var name in new[] { "abstractClass", "class", "innerClass", "interface", "innerInterface", "relation" })
             {
-                Assert.NotNull(Common.GetManifestResourceStream("Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Resources." + name + ".png"));
+                Assert.NotNull(CommonAssembly.GetManifestResourceStream("Norrovio.OntologyDesigner.Common.Controls.Custom.DiagramEditor.Resources." + name + ".png"));
             }
 
             var parts = new HashSet<string>();
-            using (var reader = new ResourceReader(Common.GetManifestResourceStream("Norrovio.OntologyDesigner.Common.g.resources")))
+            using (var reader = new ResourceReader(CommonAssembly.GetManifestResourceStream("Norrovio.OntologyDesigner.Common.g.resources")))
             {
                 foreach (DictionaryEntry entry in reader)
                 {
