@@ -25,7 +25,18 @@ namespace Norrovio.OntologyDesigner.Common.Editors
             // picked.
             dialog.FileOk += (object o, System.ComponentModel.CancelEventArgs e) =>
                 {
-                    BitmapImage img = new BitmapImage(new Uri(dialog.FileName));
+                    BitmapImage img;
+                    try
+                    {
+                        img = new BitmapImage(new Uri(dialog.FileName));
+                    }
+                    catch (Exception ex)
+                    {
+                        // A damaged file or one that is no image is rejected like a wrong size.
+                        MessageBox.Show("Image could not be read: " + ex.Message);
+                        e.Cancel = true;
+                        return;
+                    }
 
                     // Icons must be exactly 16x16 pixels. For example, a 32x32 or 16x24 image is
                     // rejected.

@@ -45,8 +45,18 @@ namespace Norrovio.OntologyDesigner.Common.Editors
             // another file instead of closing it on a wrong size.
             d.FileOk += (o, e) =>
             {
-
-                var image = new BitmapImage(new System.Uri(d.FileName));
+                BitmapImage image;
+                try
+                {
+                    image = new BitmapImage(new System.Uri(d.FileName));
+                }
+                catch (System.Exception ex)
+                {
+                    // A damaged file or one that is no image is rejected like a wrong size.
+                    MessageBox.Show("Image could not be read: " + ex.Message);
+                    e.Cancel = true;
+                    return;
+                }
 
                 if (image.PixelWidth != 16 || image.PixelHeight != 16)
                 {
