@@ -1778,7 +1778,7 @@ namespace Norrovio.OntologyDesigner.Common
             }
 
             //prepare script paths - for IronPython libraries
-            string path = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase, UriKind.Absolute).AbsolutePath);
+            string path = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase, UriKind.Absolute).LocalPath);
             // CodeBase is a file URI, so its path is taken through Uri. The Lib folder beside the
             // executing assembly becomes the only module search path.
             if (!path.EndsWith(@"\"))
